@@ -1,0 +1,20 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Has no behaviour; both Unity callbacks are empty.
+/// </summary>
+public class NotificationDialogController : MonoBehaviour
+{
+
+	void Start()
+	{
+
+
+	}
+
+	void Update()
+	{
+
+	}
+}
