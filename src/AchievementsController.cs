@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Xml.Serialization;
-using SampleClassLibrary;
 
 public class AchievementsController : MonoBehaviour
 {

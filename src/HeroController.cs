@@ -408,7 +408,7 @@ public class HeroController : MonoBehaviour
 			NotificationController.Instance.SpawnSyravelDialog(new string[]{"A WISE MOVE! NOW YOU'VE HIRED " + hero.HeroName + " HE'LL HELP YOU FIGHT.",
 				"SEE THE NUMBER NEXT TO THE SWORD AT THE TOP OF THE SCREEN?",
 				"THAT'S HOW MUCH DAMAGE PER SECOND ALL YOUR HEROES WILL DO FOR YOU.",
-				"LEVEL UP HEROES AND THEY'LL DO MORE DPS."});
+				"LEVEL UP HEROES AND THEY'LL DO MORE DPS."}, 1, null);
 		}
 		
 		ReCalcDamage();

@@ -23,22 +23,22 @@ public class HeroDetails
 	public int InfinityGems;
 
 	// Constructor
-	public HeroDetails( int heroUnlockedLevel, int currentHeroLevel, string heroName, double heroCost, bool unlocked, bool hired, List<SkillDetails> skills, string heroDescription, string[] introDialog, string[] defeatedDialog )
+	public HeroDetails( int bossLevel, int heroLevel, string heroName, double levelUpCost, bool isBossLocked, bool isEmployed, List<SkillDetails> skillDetails, string landingPageText, string[] bossLockedText, string[] bossUnlockedText )
 	{
-		HeroUnlockedLevel = heroUnlockedLevel;
-		// Unlike the ID-based icon, nothing here checks that currentHeroLevel is in range.
-		CurrentHeroLevel = currentHeroLevel;
+		HeroUnlockedLevel = bossLevel;
+		// Unlike the ID-based icon, nothing here checks that heroLevel is in range.
+		CurrentHeroLevel = heroLevel;
 		HeroName = heroName;
 		// Integer division groups heroes by unlock level in blocks of five: levels 0 to 4 give
 		// "hero1", 5 to 9 give "hero2".
-		HeroIconSpriteName = "hero" + (( heroUnlockedLevel / 5 ) + 1);
-		HeroCost = heroCost;
-		Unlocked = unlocked;
-		Hired = hired;
-		Skills = skills;
-		HeroDescription = heroDescription;
-		IntroDialog = introDialog;
-		DefeatedDialog = defeatedDialog;
+		HeroIconSpriteName = "hero" + (( bossLevel / 5 ) + 1);
+		HeroCost = levelUpCost;
+		Unlocked = isBossLocked;
+		Hired = isEmployed;
+		Skills = skillDetails;
+		HeroDescription = landingPageText;
+		IntroDialog = bossLockedText;
+		DefeatedDialog = bossUnlockedText;
 		InfinityGems = 0;
 	}
 

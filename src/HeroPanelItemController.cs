@@ -3,7 +3,6 @@ using System.Text;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using UnityEngine;
-using SampleClassLibrary.Data;
 
 /// <summary>
 /// One row in the hero list: shows a hero's level, cost and damage, and hires or levels the hero

@@ -1,4 +1,3 @@
-using SampleClassLibrary.Data;
 using UnityEngine;
 
 /// <summary>

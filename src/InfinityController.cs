@@ -208,7 +208,7 @@ public class InfinityController : MonoBehaviour
 				"AND THAT BY RETURNING THE TOKENS THE GUARDIANS WOULD GRANT AWESOME POWERS!",
 				"THE CHOICE IS YOURS: KEEP THE TOKENS FOR A DPS BOOST ...",
 				"OR TRADE TO THE GUARDIANS FOR " + Constants.PURPLE_TEXT + "POWERS OF INFINITY[-].",
-				"WANT TO GO INFINITE OR RETURN TO THE GAME? JUST TAP THE INFINITY BUTTON."});
+				"WANT TO GO INFINITE OR RETURN TO THE GAME? JUST TAP THE INFINITY BUTTON."}, 1, null);
 			
 			// take them on a tour around the Guardians
 			yield return new WaitForSeconds(2f);

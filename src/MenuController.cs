@@ -130,6 +130,7 @@ public class MenuController : MonoBehaviour {
 			DataController.Instance.EnableCloudSaves = true;
 		}
 		
+		InitializeIAP();
 	}
 	
 	// Update is called once per frame
@@ -659,7 +660,7 @@ public class MenuController : MonoBehaviour {
 			GameController.Instance.CinematicMode = true;
 			GameController.Instance.AllowPassiveDPS = false;
 			
-			NotificationController.Instance.SpawnTapityDialog(new string[] {
+			NotificationController.Instance.SpawnSyravelDialog(new string[] {
 				"MAGNIFICENT! YOU'VE UNLOCKED THE POWER PACK!",
 				"SEE THAT NEW X1 BUTTON ABOVE THE HEROES?",
 				"NOW YOU CAN TAP ON THAT TO SELECT HOW MANY HERO LEVELS TO BUY AT ONCE.",
@@ -825,7 +826,7 @@ public class MenuController : MonoBehaviour {
 			else {
 			
 				// token purchase
-				NotificationController.Instance.SpawnTapityDialog(new string[] {
+				NotificationController.Instance.SpawnSyravelDialog(new string[] {
 					"AH THAT'S THE STUFF! THANK YOU FOR SUPPORTING THE GAME.", 
 					"ENJOY YOUR " + e.PurchasedItem.description + " !"
 				}, 0, null);
@@ -869,7 +870,7 @@ public class MenuController : MonoBehaviour {
 			percentage = Math.Ceiling(percentage);
 			
 			GameController.Instance.UpdateInfinityTokens(percentage,0);
-			NotificationController.Instance.SpawnTapityDialog(new string[] {"SPLENDID! YOU'RE GOING TO NEED BIGGER POCKETS! " + Constants.PURPLE_TEXT + percentage.MegaFormat() + " INFINITY TOKENS[-] ADDED."}, 0, null);
+			NotificationController.Instance.SpawnSyravelDialog(new string[] {"SPLENDID! YOU'RE GOING TO NEED BIGGER POCKETS! " + Constants.PURPLE_TEXT + percentage.MegaFormat() + " INFINITY TOKENS[-] ADDED."}, 0, null);
 			
 		}
 		else {

@@ -249,11 +249,11 @@ public class MonsterController : MonoBehaviour
                         GameController.Instance.AllowPassiveDPS = false;
                         NotificationController.Instance.SpawnSyravelDialog(hero.IntroDialog, 1 + CurrentLevelDetails.LevelNumber / 5, GameController.Instance.EnablePassiveDPS);
                     }
-                    else if (DataController.Instance.CurrentGameState.CurrentLevel == 1 && DataController.Instance.CurrentGameState.TimesGoneInfinite == 1 && PlayerPrefs.GetInt(Constants.USER_PREF_EVENT_SYRAVEL_GONE_INFINITE_DIALOG, 0) == 0)
+                    else if (DataController.Instance.CurrentGameState.CurrentLevel == 1 && DataController.Instance.CurrentGameState.TimesGoneInfinite == 1 && PlayerPrefs.GetInt(Constants.USER_PREF_EVENT_TAPITY_GONE_INFINITE_DIALOG, 0) == 0)
                     {
                         // This is saved before the dialog shows, so the gone-infinite dialog
                         // appears at most once for each install.
-                        PlayerPrefs.SetInt(Constants.USER_PREF_EVENT_SYRAVEL_GONE_INFINITE_DIALOG, 1);
+                        PlayerPrefs.SetInt(Constants.USER_PREF_EVENT_TAPITY_GONE_INFINITE_DIALOG, 1);
                         GameController.Instance.AllowPassiveDPS = false;
                         NotificationController.Instance.SpawnSyravelDialog(new string[] { "AHHHH! MONSTERS ARE  ... WAIT, HAVEN'T WE MET SOMEWHERE BEFORE?!", "AND YOU'RE CARRYING ACTIVE " + Constants.PURPLE_TEXT + "TOKENS OF INFINITY[-]!", "WELL, THESE MONSTERS SHOULD BE NO TROUBLE AT ALL FOR YOU NOW.", "LET'S SEE WHAT YOU'VE LEARNED." }, 1, GameController.Instance.EnablePassiveDPS);
                     }

@@ -18,16 +18,16 @@ public class SkillDetails  {
 	/// SkillCost is a double, leaving room for costs beyond int range. LevelUnlocked is the stage
 	/// at which the skill becomes available.
 	/// </summary>
-	public SkillDetails(SkillType skillType, string skillName, string iconSpriteName, float skillEffectValue, bool purchased, double skillCost, int levelUnlocked, string skillDescription)
+	public SkillDetails(SkillType skillType, string skillName, string skillUnLockSpriteName, float skillFactor, bool skillPurchased, double skillCost, int triggeredOnHeroLevel, string skillDescription)
 	{
 		this.SkillType = skillType;
 		this.SkillName = skillName;
-		this.IconSpriteName = iconSpriteName;
-		this.Purchased = purchased;
+		this.IconSpriteName = skillUnLockSpriteName;
+		this.Purchased = skillPurchased;
 		this.SkillCost = skillCost;
-		this.LevelUnlocked = levelUnlocked;
+		this.LevelUnlocked = triggeredOnHeroLevel;
 		this.SkillDescription = skillDescription;
-		this.SkillEffectValue = skillEffectValue;
+		this.SkillEffectValue = skillFactor;
 	}
 
 }
