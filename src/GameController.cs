@@ -395,9 +395,10 @@ public class GameController : MonoBehaviour
 	/// <summary>
 	/// The heroes fight on through the time since the last save, which counts as idle time. With
 	/// offline auto-advance they clear levels onward until the time runs out or a boss is too strong
-	/// to beat in time; a boss they can't beat sends them back to the level before, as a failed
-	/// boss does. The time left is spent on one level. Each kill also takes the spawn pause. One
-	/// pass per level, at most 1000 levels, so the work is bounded whatever the time away.
+	/// to beat in time; given its full time, a boss they can't beat sends them back to the level
+	/// before, as a failed boss does. The time left is spent on one level. Each kill also takes the
+	/// spawn pause. One pass per level, at most 1000 levels, so the work is bounded whatever the
+	/// time away.
 	/// </summary>
 	private void ApplyOfflineProgress()
 	{
@@ -437,7 +438,8 @@ public class GameController : MonoBehaviour
 			level++;
 		}
 		
-		if (level > 1 && Util.LevelIsABossLevel(level) && Util.TimeToKillMonsterAtLevel(level, false) > Constants.TIME_ALLOWED_TO_KILL_BOSS)
+		// Only a boss fought for its whole time counts as failed.
+		if (level > 1 && timeLeft >= Constants.TIME_ALLOWED_TO_KILL_BOSS && Util.LevelIsABossLevel(level) && Util.TimeToKillMonsterAtLevel(level, false) > Constants.TIME_ALLOWED_TO_KILL_BOSS)
 		{
 			level--;
 		}
