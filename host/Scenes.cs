@@ -136,7 +136,7 @@ public static class Scenes
 		UIButton auto = Button(pack, "Auto Advance Button", 590, 230, menu.ToggleAutoAdvanceMode, "Button", 70, 70);
 		menu.FFIcon = Sprite(auto.transform, "FF Icon", 0, 0, "ButtonIcons_FF", 50, 50).gameObject;
 		menu.PausedIcon = Sprite(auto.transform, "Paused Icon", 0, 0, "ButtonIcons_Pause", 50, 50).gameObject;
-		menu.FFIcon.SetActive(false);
+		menu.PausedIcon.SetActive(false);
 		menu.LevelsToBuyLabel = Label(Button(pack, "Levels To Buy Button", -590, 300, menu.PowerLevelButtonPressed, "Button", 80, 60).transform, "Label", 0, 0, "", 28);
 		menu.BuyAllSkillsButton = LabelButton(pack, "Buy All Skills Button", -420, 300, menu.BuyAllSkillsButtonPressed, "BUY ALL SKILLS").gameObject;
 		monsters.TapsPerSecondLabel = Label(top, "Taps Per Second", 150, 250, "", 24);

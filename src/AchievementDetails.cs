@@ -111,7 +111,7 @@ public class AchievementDetails
 		{
 		case AchievementRewardType.DPS_PERCENT:
 			// The reward value is stored as a fraction, so 0.1 shows as "+10% DPS".
-			benefit = Constants.GREEN_TEXT + "+" + ( AchievementRewardValue * 100 ) + "% DPS[-]";
+			benefit = Constants.GREEN_TEXT + "+" + ( AchievementRewardValue * 100 ).ToString( "G15" ) + "% DPS[-]";
 			break;
 
 		case AchievementRewardType.TAP_DAMAGE:

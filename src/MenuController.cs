@@ -261,6 +261,7 @@ public class MenuController : MonoBehaviour {
 			if (File.Exists(Util.PathFromFileName(cloudSavePath))) {
 				File.Delete(cloudSavePath);
 			}
+			PlayerPrefs.DeleteKey(Constants.CLOUD_SAVE_GAME_FILENAME);
 		}
 	}
 	

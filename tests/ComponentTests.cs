@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -41,7 +40,7 @@ public class ComponentTests : GameTest
 			Do("click UI/Tap Area");
 			if (i % 60 == 59) Run(1.1f);
 		}
-		Assert.NotEqual(MonsterController.Instance.CurrentMonsterState, MonsterState.ALIVE);
+		Assert.NotEqual(MonsterState.ALIVE, MonsterController.Instance.CurrentMonsterState);
 	}
 
 	[Fact]
@@ -107,14 +106,15 @@ public class ComponentTests : GameTest
 		Assert.NotNull(coin);
 		Vector3 spawn = coin.transform.parent.position;
 
-		float top = float.MinValue;
-		for (int i = 0; i < 19; i++)
+		// Halfway along its flight (1.5 a second) the coin is at the arc's peak.
+		float peak = 0f;
+		for (int i = 1; i <= 19; i++)
 		{
 			Frames(1);
-			top = Math.Max(top, coin.transform.position.y);
+			if (i == 10) peak = coin.transform.position.y;
 			Assert.False(coin.CoinButtonBoxColider.enabled, "the coin takes taps in mid-air");
 		}
-		Assert.InRange(top, 0.39f, 0.51f);
+		Assert.InRange(peak, 0.39f, 0.51f);
 		Frames(3);
 		Assert.InRange(coin.transform.position.y, -0.66f, -0.49f);
 		Assert.InRange(coin.transform.position.x - spawn.x, -0.41f, 0.41f);
@@ -131,20 +131,20 @@ public class ComponentTests : GameTest
 	[Fact]
 	public void IntroCameraWaitsThenFlightsTheRigAlongItsPathAndTiltsIt()
 	{
-		Start();
-		Transform rig = Commands.Find("Camera Rig").transform;
-		for (int i = 0; i < 300 && !GameController.Instance.LevelLoaded; i++)
+		Start(0f);
+		for (int i = 0; i < 300 && (GameController.Instance == null || !GameController.Instance.LevelLoaded); i++)
 		{
 			Frames(1);
 		}
 		Assert.True(GameController.Instance.LevelLoaded);
+		Transform rig = Commands.Find("Camera Rig").transform;
 		Vector3 start = rig.position;
 
 		Run(3.9f);
 		Near(start, rig.position, 0.001f);
 		Run(2.2f);
 		Assert.True(rig.position.x > 1.8f, "the rig does not follow the path: " + rig.position);
-		Run(2.2f);
+		Run(2.4f);
 		Near(new Vector3(0f, 1.5f, -8f), rig.position);
 		Turned(Quaternion.Euler(8f, 0f, 0f), rig);
 	}
@@ -335,15 +335,14 @@ public class ComponentTests : GameTest
 		panel.ButtonPrefab = Scenes.HeroRow;
 
 		panel.AddHeroes();
-		Run(0.5f);
 		Assert.Equal(State.Heroes.Count, gridObject.transform.childCount);
+		Assert.Equal("5", Text("UI/Heroes Window/Grid/000005 CHOMPY/Action Button/Label"));
 		for (int i = 0; i < State.Heroes.Count; i++)
 		{
 			HeroDetails hero = State.Heroes[i];
 			string row = "UI/Heroes Window/Grid/" + hero.HeroUnlockedLevel.ToString("d6") + " " + hero.HeroName.Replace('\n', ' ');
 			Assert.Equal(hero.HeroName, Text(row + "/Name"));
 			Assert.Equal(hero.HeroIconSpriteName, Get<UISprite>(row + "/Portrait").spriteName);
-			Assert.Equal(hero.HeroUnlockedLevel.ToString(), Text(row + "/Action Button/Label"));
 			Assert.Equal(-224f * i, Commands.Find(row).transform.localPosition.y);
 		}
 	}

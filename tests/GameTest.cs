@@ -39,9 +39,10 @@ public abstract class GameTest : IDisposable
 		}
 	}
 
-	/// Closes the game and starts it again on the same data folder.
+	/// Closes the game and starts it again on the same data folder (a new process: billing's static listeners go).
 	protected static void Restart(float seconds = 1f)
 	{
+		Unibiller.Reset();
 		Driver.Reset();
 		Scenes.Register();
 		Start(seconds);

@@ -107,15 +107,17 @@ public class MenuTests : GameTest
 
 		// The check at 31 s waits while the last cloud save is under 600 s old; the one 30 s later uploads.
 		State.MonstersKilled = 7;
-		DateTime recent = DateTime.Now.AddSeconds(-580);
+		DateTime recent = DateTime.Now.AddSeconds(-540);
 		State.CloudSaveTime = recent;
-		Until(() => Time.time > 32f, "the first check", 40f);
+		Run(36f - Time.time);
 		Assert.Equal(recent, State.CloudSaveTime);
 		State.CloudSaveTime = DateTime.Now.AddSeconds(-610);
-		Until(() => State.CloudSaveTime > DateTime.Now.AddSeconds(-60), "the periodic upload", 35f);
+		Run(61.5f - Time.time);
+		Until(() => State.CloudSaveTime > DateTime.Now.AddSeconds(-60), "the periodic upload");
 
 		// Another device (a fresh data folder) logs in and gets the save, which has more progress.
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Folder, "other device"));
+		Unibiller.Reset();	// the closed game's billing listeners go with it, as with a new process
 		Driver.Reset();
 		Scenes.Register();
 		StartAndSkipIntro();
@@ -135,6 +137,7 @@ public class MenuTests : GameTest
 
 		Do("click " + Settings + "Cloud Button A");
 		Assert.Null(ParseUser.CurrentUser);
+		Assert.False(PlayerPrefs.HasKey(Constants.CLOUD_SAVE_GAME_FILENAME));
 		Assert.False(DataController.Instance.EnableCloudSaves);
 		Assert.Equal("REGISTER", Text(Settings + "Cloud Button A/Label"));
 		Assert.Equal("LOGIN", Text(Settings + "Cloud Button B/Label"));
@@ -337,10 +340,12 @@ public class MenuTests : GameTest
 		return found != null && found.activeInHierarchy;
 	}
 
-	/// Runs frames (giving the cloud's worker threads time) until done holds; fails after the given game seconds.
+	/// Runs frames until done holds; fails after the given game seconds, but gives the cloud's worker threads (slow
+	/// on a busy machine) at least 10 s of wall-clock time.
 	static void Until(Func<bool> done, string what, float seconds = 5f)
 	{
-		for (int i = 0; i < seconds * 30 && !done(); i++)
+		DateTime wall = DateTime.Now.AddSeconds(10);
+		for (int i = 0; !done() && (i < seconds * 30 || DateTime.Now < wall); i++)
 		{
 			Driver.Frame(1f / 30f);
 			Thread.Sleep(1);
