@@ -263,7 +263,7 @@ public class GameController : MonoBehaviour
 		if (level == 1)
 		{
 			eventKey = Constants.USER_PREF_EVENT_LOST_TO_TAPITY;
-			lines = new string[] { "TOO SLOW! YOU'LL HAVE TO TAP FASTER THAN THAT.", "QUICK! TAP TAP TAP AND TRY AGAIN!" };
+			lines = new string[] { "TOO SLOW! YOU'LL HAVE TO TAP FASTER THAN THAT.", "QUICK! KEEP TAPPING AND TRY AGAIN!" };
 		}
 		else if (level == 5)
 		{

@@ -20,8 +20,6 @@ public class EventDelegate
 		else mCallback = call;
 	}
 
-	public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
-
 	bool Same(Callback call)
 	{
 		return mCallback != null ? mCallback == call : (object)mTarget == call.Target && mMethodName == call.Method.Name;

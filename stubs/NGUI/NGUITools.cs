@@ -24,7 +24,6 @@ public static class NGUITools
 		BoxCollider box = go.GetComponent<BoxCollider>();
 		if (box == null) box = go.AddComponent<BoxCollider>();
 		Bounds b = NGUIMath.CalculateRelativeWidgetBounds(go.transform);
-		box.center = b.center;
 		box.size = new Vector3(b.size.x, b.size.y, 0f);
 	}
 }

@@ -28,7 +28,6 @@ public class UIButtonColor : MonoBehaviour
 
 	public Color defaultColor
 	{
-		get { Init(); return mDefaultColor; }
 		set { Init(); mDefaultColor = value; SetState(mState, true); }
 	}
 
@@ -50,7 +49,6 @@ public class UIButton : UIButtonColor
 	public bool isEnabled
 	{
 		get { Collider c = collider; return enabled && (c == null || c.enabled); }
-		set { Collider c = collider; if (c != null) c.enabled = value; else enabled = value; SetState(value ? State.Normal : State.Disabled, true); }
 	}
 
 	public void OnClick()

@@ -6,7 +6,7 @@ using UnityEngine;
 public class UIGrid : MonoBehaviour
 {
 	public enum Arrangement { Horizontal, Vertical }
-	public enum Sorting { None, Alphabetic }
+	public enum Sorting { Alphabetic }
 
 	public Arrangement arrangement = Arrangement.Horizontal;
 	public Sorting sorting = Sorting.Alphabetic;
@@ -14,8 +14,6 @@ public class UIGrid : MonoBehaviour
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public bool hideInactive;
-
-	public bool repositionNow { set { if (value) enabled = true; } }
 
 	protected void Start() { Reposition(); enabled = false; }
 	protected void Update() { Reposition(); enabled = false; }

@@ -16,8 +16,6 @@ public abstract class UITweener : MonoBehaviour
 	bool mStarted;
 	float mStartTime, mLast, mFactor, mDirection = 1f;
 
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); Sample(); } }
-
 	public void PlayForward() { Play(true); }
 	public void PlayReverse() { Play(false); }
 

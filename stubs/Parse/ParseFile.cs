@@ -13,8 +13,6 @@ namespace Parse
 		// Before saving: the name given; after: the store's unique name, as the service gives.
 		public string Name { get; private set; }
 
-		public ParseFile(string name, byte[] data) { Name = name; bytes = data; }
-
 		public ParseFile(string name, Stream data)
 		{
 			Name = name;

@@ -16,7 +16,6 @@ namespace Parse
 
 		public object this[string key]
 		{
-			get { return data[key]; }
 			set { data[key] = value; }
 		}
 

@@ -11,30 +11,13 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public virtual Transform transform => go?.transform;
 		public override string name { get => go != null ? go.name : base.name; set { if (go != null) go.name = value; else base.name = value; } }
-		public string tag { get => go.tag; set => go.tag = value; }
-		public bool CompareTag(string t) => go.tag == t;
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type type) => go.GetComponent(type);
-		public Component GetComponent(string type) => go.GetComponent(type);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public Component[] GetComponents(Type type) => go.GetComponents(type);
-		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-		public Component GetComponentInChildren(Type type) => go.GetComponentInChildren(type);
 		public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>(false);
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => go.GetComponentsInChildren(type, includeInactive);
-		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) => go.GetComponentsInParent<T>(includeInactive);
-		public void SendMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(method, value, options);
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(method, value, options);
 		// The old shortcuts.
 		public Renderer renderer => go.renderer;
 		public Collider collider => go.collider;
 		public Animation animation => go.animation;
-		public Camera camera => go.camera;
-		public AudioSource audio => go.audio;
-		public ParticleSystem particleSystem => go.particleSystem;
-		public Light light => go.light;
 	}
 
 	public class Behaviour : Component
@@ -50,7 +33,6 @@ namespace UnityEngine
 				if (this is MonoBehaviour m && m.awake && go != null && go.Live) World.Call(m, value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled => isOn && go != null && go.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -58,18 +40,13 @@ namespace UnityEngine
 		internal bool awake, started;
 		internal readonly List<Coroutine> routines = new List<Coroutine>();
 		internal readonly List<Invocation> invokes = new List<Invocation>();
-		public bool useGUILayout { get; set; } = true;
-
-		public static void print(object message) => Debug.Log(message);
 
 		public Coroutine StartCoroutine(IEnumerator routine) => Begin(routine, null);
-		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			object r = World.Call(this, methodName, value, false, true);
 			return r is IEnumerator e ? Begin(e, methodName) : null;
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) => Begin(routine, null);
 		internal Coroutine Begin(IEnumerator routine, string byName)
 		{
 			Coroutine c = new Coroutine { owner = this, byName = byName };
@@ -81,24 +58,15 @@ namespace UnityEngine
 			return c;
 		}
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in routines.ToArray()) if (c.byName == methodName) c.Stop(); }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in routines.ToArray()) if (c.stack.Count > 0 && c.stack.ToArray()[c.stack.Count - 1] == routine) c.Stop(); }
-		public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
-		public void StopAllCoroutines() { foreach (Coroutine c in routines.ToArray()) c.Stop(); }
 
 		public void Invoke(string methodName, float time) => invokes.Add(new Invocation { method = methodName, due = Time.time + time, rate = -1 });
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes.Add(new Invocation { method = methodName, due = Time.time + time, rate = repeatRate });
-		public void CancelInvoke() => invokes.Clear();
-		public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
-		public bool IsInvoking() => invokes.Count > 0;
-		public bool IsInvoking(string methodName) => invokes.Exists(i => i.method == methodName);
 	}
 
 	internal class Invocation { public string method; public float due, rate; }
 
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{

@@ -16,10 +16,9 @@ namespace UnityEngine
 			foreach (Object o in World.placeholders.Values) o.destroyed = true;
 			World.objects.Clear(); World.behaviours.Clear(); World.destroyQueue.Clear();
 			World.scenes.Clear(); World.resources.Clear(); World.placeholders.Clear();
-			World.pendingLevel = null; World.levelLoadTime = 0; World.building = 0; World.quit = false;
-			Time.time = Time.deltaTime = Time.unscaledTime = Time.unscaledDeltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
-			Input.down.Clear(); Input.held.Clear();
-			Application.loadedLevel = 0;
+			World.pendingLevel = null; World.building = 0;
+			Time.time = Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+			Input.down.Clear();
 			QualitySettings.Reset();
 			RenderSettings.skybox = null;
 			Errors.Clear();
@@ -31,12 +30,9 @@ namespace UnityEngine
 		public static GameObject NewPrefab(string name) => new GameObject(name) { outside = true };
 		public static void LoadScene(int index) => World.Load(index);
 		public static void KeyDown(KeyCode key) => Input.down.Add(key);
-		/// True once a script called Application.Quit.
-		public static bool QuitRequested => World.quit;
 
 		public static void Frame(float deltaTime)
 		{
-			Time.unscaledDeltaTime = deltaTime; Time.unscaledTime += deltaTime;
 			Time.deltaTime = deltaTime * Time.timeScale; Time.time += Time.deltaTime;
 			World.WakeAll();
 			MonoBehaviour[] all = World.behaviours.ToArray();
@@ -72,9 +68,7 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
 		internal static readonly Dictionary<(string, Type), Object> placeholders = new Dictionary<(string, Type), Object>();
 		internal static int? pendingLevel;
-		internal static float levelLoadTime;
 		internal static int building;
-		internal static bool quit;
 
 		internal static bool Runs(MonoBehaviour m) => !m.destroyed && m.awake && m.isOn && m.go != null && m.go.Live;
 
@@ -187,8 +181,6 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToArray())
 				if (!g.destroyed && g.transform.parentT == null && !g.outside && !g.keep) DestroyNow(g);
 			destroyQueue.RemoveAll(d => d.Item1 == null);
-			Application.loadedLevel = index;
-			levelLoadTime = Time.time;
 			if (!scenes.TryGetValue(index, out Action build)) throw new ArgumentException("No scene registered for index " + index);
 			building++;
 			try { build(); }

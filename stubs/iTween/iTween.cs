@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeInOutSine, easeOutExpo }
+	public enum EaseType { easeInOutSine, easeOutExpo }
 
 	Vector3[] controls;
 	float time = 1f, delay, elapsed;
@@ -52,7 +52,7 @@ public class iTween : MonoBehaviour
 		if (delay > 0f) { delay -= Time.deltaTime; return; }
 		elapsed += Time.deltaTime;
 		float t = time > 0f ? Mathf.Clamp01(elapsed / time) : 1f;
-		float e = ease == EaseType.easeInOutSine ? 0.5f - 0.5f * Mathf.Cos(Mathf.PI * t) : ease == EaseType.easeOutExpo ? (t >= 1f ? 1f : 1f - Mathf.Pow(2f, -10f * t)) : t;
+		float e = ease == EaseType.easeInOutSine ? 0.5f - 0.5f * Mathf.Cos(Mathf.PI * t) : (t >= 1f ? 1f : 1f - Mathf.Pow(2f, -10f * t));
 		transform.position = Interp(controls, e);
 		if (t >= 1f) Destroy(this);
 	}
