@@ -5,14 +5,6 @@ using Xunit;
 /// to objects the way a scene would hold them, and frames run.
 public class ComponentTests : GameTest
 {
-	static void Frames(int n)
-	{
-		for (int i = 0; i < n; i++)
-		{
-			Driver.Frame(1f / 30f);
-		}
-	}
-
 	static string Playing(Animation animation)
 	{
 		foreach (AnimationState state in animation)
@@ -56,7 +48,7 @@ public class ComponentTests : GameTest
 		bool idle = false;
 		for (int i = 0; i < 33; i++)
 		{
-			Frames(1);
+			Run(1 / 30f);
 			idle |= Playing(animation) == "Idle";
 		}
 		Assert.True(idle, "the hit clip is not followed by idle");
@@ -76,17 +68,17 @@ public class ComponentTests : GameTest
 		Vector3 start = label.transform.position;
 		Transform waypoints = Commands.Find("Way Points").transform;
 
-		Frames(15);
+		Run(15 / 30f);
 		Assert.Equal(3, waypoints.childCount);
 		Vector3 peak = label.transform.position;
 		Assert.InRange(peak.x - start.x, 0.19f, 0.31f);
 		Assert.InRange(peak.y, 0.19f, 0.31f);
 
-		Frames(14);
+		Run(14 / 30f);
 		Assert.InRange(label.transform.position.y, -0.86f, -0.55f);
 		Assert.InRange(label.transform.position.x - start.x, 0.3f, 0.6f);
 
-		Frames(3);
+		Run(3 / 30f);
 		Assert.True(label == null, "the hit label is still there");
 		Assert.Equal(0, waypoints.childCount);
 	}
@@ -99,7 +91,7 @@ public class ComponentTests : GameTest
 		CoinAnimator coin = null;
 		for (int i = 0; i < 5 && coin == null; i++)
 		{
-			Frames(1);
+			Run(1 / 30f);
 			GameObject found = Commands.Find("UI/Spawned Items/Coin(Clone)");
 			if (found != null) coin = found.GetComponent<CoinAnimator>();
 		}
@@ -110,12 +102,12 @@ public class ComponentTests : GameTest
 		float peak = 0f;
 		for (int i = 1; i <= 19; i++)
 		{
-			Frames(1);
+			Run(1 / 30f);
 			if (i == 10) peak = coin.transform.position.y;
 			Assert.False(coin.CoinButtonBoxColider.enabled, "the coin takes taps in mid-air");
 		}
 		Assert.InRange(peak, 0.39f, 0.51f);
-		Frames(3);
+		Run(3 / 30f);
 		Assert.InRange(coin.transform.position.y, -0.66f, -0.49f);
 		Assert.InRange(coin.transform.position.x - spawn.x, -0.41f, 0.41f);
 		Assert.True(coin.CoinButtonBoxColider.enabled, "the landed coin takes no tap");
@@ -134,7 +126,7 @@ public class ComponentTests : GameTest
 		Start(0f);
 		for (int i = 0; i < 300 && (GameController.Instance == null || !GameController.Instance.LevelLoaded); i++)
 		{
-			Frames(1);
+			Run(1 / 30f);
 		}
 		Assert.True(GameController.Instance.LevelLoaded);
 		Transform rig = Commands.Find("Camera Rig").transform;
@@ -158,11 +150,11 @@ public class ComponentTests : GameTest
 		camera.transform.position = start;
 		camera.AddComponent<CameraMovement>();
 
-		Frames(50);
+		Run(50 / 30f);
 		Near(start + new Vector3(2f, 0.5f, 0.5f), camera.transform.position);
-		Frames(100);
+		Run(100 / 30f);
 		Near(start, camera.transform.position);
-		Frames(50);
+		Run(50 / 30f);
 		Near(start + new Vector3(-2f, 0.5f, 0.5f), camera.transform.position);
 	}
 
@@ -180,7 +172,7 @@ public class ComponentTests : GameTest
 		tilt.UpdateOffsets();
 		Assert.InRange(tilt.cameraOffsetX, -5f, 5f);
 		Assert.InRange(tilt.cameraOffsetY, -30f, 30f);
-		Frames(1);
+		Run(1 / 30f);
 		float first = Quaternion.Angle(Quaternion.identity, camera.transform.localRotation);
 		Quaternion target = Quaternion.Euler(tilt.cameraOffsetX, tilt.cameraOffsetY, 0f);
 		Assert.True(first > 0f && first < Quaternion.Angle(Quaternion.identity, target), "no easing: " + first);
@@ -241,7 +233,7 @@ public class ComponentTests : GameTest
 			corners[i] = part.transform.TransformPoint(new Vector3(1, 1, 0));
 		}
 		scenery.AddComponent<CombineChildren>();
-		Frames(1);
+		Run(1 / 30f);
 
 		Assert.All(originals, r => Assert.False(r.enabled));
 		Assert.Equal(5, scenery.transform.childCount);
@@ -290,21 +282,21 @@ public class ComponentTests : GameTest
 		list.SetActive(true);
 
 		clever.CreateWithItemCount(30);
-		Frames(1);
+		Run(1 / 30f);
 		Assert.Equal(1, list.transform.childCount);
 		Transform page0 = list.transform.Find("Grid 0");
 		Assert.Equal(12, page0.childCount);
 		Assert.Equal(-550f, page0.Find("item 00000011").localPosition.y);
 
 		view.MoveRelative(new Vector3(0f, 250f, 0f));
-		Frames(1);
+		Run(1 / 30f);
 		Transform page1 = list.transform.Find("Grid 1");
 		Assert.Equal(-600f, page1.localPosition.y);
 		Assert.Equal(12, page1.childCount);
 		Assert.Equal(-50f, page1.Find("item 00000013").localPosition.y);
 
 		view.MoveRelative(new Vector3(0f, 1000f, 0f));
-		Frames(1);
+		Run(1 / 30f);
 		Transform page2 = list.transform.Find("Grid 2");
 		Assert.Equal(-1200f, page2.localPosition.y);
 		Assert.Equal(6, page2.childCount);
@@ -313,7 +305,7 @@ public class ComponentTests : GameTest
 		Assert.Equal(-300f, page2.Find("item 00000030").localPosition.y);
 
 		view.MoveRelative(new Vector3(0f, -1250f, 0f));
-		Frames(1);
+		Run(1 / 30f);
 		Assert.Equal(0f, list.transform.Find("Grid 0").localPosition.y);
 		Assert.Null(list.transform.Find("Grid 2"));
 		Assert.Equal(2, list.transform.childCount);

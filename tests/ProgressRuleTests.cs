@@ -14,20 +14,21 @@ public class ProgressRuleTests : GameTest
 
 	static double CostAt(HeroDetails hero, int level)
 	{
-		int was = hero.CurrentHeroLevel;
-		hero.CurrentHeroLevel = level;
-		double cost = Util.CostForHeroToLevel(hero);
-		hero.CurrentHeroLevel = was;
-		return cost;
+		return At(hero, level, Util.CostForHeroToLevel);
 	}
 
 	static double DPSAt(HeroDetails hero, int level)
 	{
+		return At(hero, level, Util.DPSForHero);
+	}
+
+	static double At(HeroDetails hero, int level, Func<HeroDetails, double> rule)
+	{
 		int was = hero.CurrentHeroLevel;
 		hero.CurrentHeroLevel = level;
-		double dps = Util.DPSForHero(hero);
+		double value = rule(hero);
 		hero.CurrentHeroLevel = was;
-		return dps;
+		return value;
 	}
 
 	static PowerDetails Power(PowerType type, int level)
