@@ -497,12 +497,12 @@ public class MonsterController : MonoBehaviour
 
     void StartNewFightWithoutDelay()
     {
+        // Cinematic mode is cleared before the restart. With no delay, the new routine reads it
+        // before its first yield, inside StartCoroutine.
+        GameController.Instance.CinematicMode = false;
+
         StopCoroutine("NewFightRoutine");
         StartCoroutine("NewFightRoutine", 0);
-
-        // Cinematic mode is cleared after the restart. The new routine reads it only after its
-        // first yield, so it sees false.
-        GameController.Instance.CinematicMode = false;
     }
 
     public IEnumerator LoadMonstersForLevel(float delay)

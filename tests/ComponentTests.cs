@@ -178,6 +178,15 @@ public class ComponentTests : GameTest
 		Assert.True(first > 0f && first < Quaternion.Angle(Quaternion.identity, target), "no easing: " + first);
 		Run(1);
 		Assert.True(Quaternion.Angle(target, camera.transform.localRotation) < 0.1f, "not at the offsets: " + camera.transform.localEulerAngles);
+
+		// A tilt is capped at length 1: (0.6, 0.8) turns at most 0.8 x 3 degrees of pitch and 0.6 x 10 of yaw past the
+		// offsets, and a held tilt eases back to them.
+		Driver.Tilt(new Vector3(3f, 4f, 0f));
+		Run(2 / 30f);
+		float beyond = Quaternion.Angle(target, camera.transform.localRotation);
+		Assert.True(beyond > 0.5f && beyond <= Quaternion.Angle(target, Quaternion.Euler(tilt.cameraOffsetX + 2.4f, tilt.cameraOffsetY + 6f, 0f)), "tilt: " + beyond);
+		Run(1);
+		Assert.True(Quaternion.Angle(target, camera.transform.localRotation) < 0.1f, "not back at the offsets: " + camera.transform.localEulerAngles);
 	}
 
 	[Fact]

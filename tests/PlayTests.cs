@@ -300,6 +300,29 @@ public class PlayTests : GameTest
 		Assert.Equal(new[] { "1", "2" }, BarLevels());
 	}
 
+	[Fact]
+	public void ABossRespawnedAfterItsDefeatDialogLosesHPToHeroesAndCountsDown()
+	{
+		StartAndSkipIntro();
+		State.HighestClearedLevel = 4;
+		GameController.Instance.LevelSelected(5);
+		WaitAlive();
+		CloseDialogs();
+		Kill();
+		CloseDialogs();
+		State.CurrentGold = State.Heroes[1].HeroCost;
+		Do("click UI/Heroes/Grid/000005" + State.Heroes[1].HeroName + "/Action Button");
+		CloseDialogs();
+		WaitAlive();
+		Assert.False(MenuController.Instance.AutoAdvanceMode);
+		Assert.Equal(5, State.CurrentLevel);
+		double hp = MonsterController.Instance.CurrentHP;
+		string timer = Text("UI/Bottom/Level Progress");
+		Run(2);
+		Assert.Equal(hp - 2 * State.Heroes[1].DPS, MonsterController.Instance.CurrentHP, 3);
+		Assert.NotEqual(timer, Text("UI/Bottom/Level Progress"));
+	}
+
 	// --- helpers ---
 
 	static void RunTo(float time)

@@ -84,7 +84,7 @@ namespace UnityEngine
 	{
 		internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-		public static Vector3 acceleration => Vector3.zero;
+		public static Vector3 acceleration { get; internal set; }
 	}
 
 	public enum KeyCode

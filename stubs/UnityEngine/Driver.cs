@@ -18,7 +18,7 @@ namespace UnityEngine
 			World.scenes.Clear(); World.resources.Clear(); World.placeholders.Clear();
 			World.pendingLevel = null; World.building = 0;
 			Time.time = Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
-			Input.down.Clear();
+			Input.down.Clear(); Input.acceleration = Vector3.zero;
 			QualitySettings.Reset();
 			RenderSettings.skybox = null;
 			Errors.Clear();
@@ -30,6 +30,7 @@ namespace UnityEngine
 		public static GameObject NewPrefab(string name) => new GameObject(name) { outside = true };
 		public static void LoadScene(int index) => World.Load(index);
 		public static void KeyDown(KeyCode key) => Input.down.Add(key);
+		public static void Tilt(Vector3 acceleration) => Input.acceleration = acceleration;
 
 		public static void Frame(float deltaTime)
 		{
