@@ -156,6 +156,12 @@ public class CleverScrollView : MonoBehaviour
     public void AddItemToGrid()
     {
         _itemsCount++;
+        // A list created with no items has no page yet, so its first item builds page 0.
+        if (_grids.Count == 0)
+        {
+            CreateWithItemCount(_itemsCount);
+            return;
+        }
         // Remainder 1 means the new item opens a new page. That page is left to LateUpdate to
         // build when scrolled near. With 12 per page this is item 13.
         if (_itemsCount % m_iGridItemsCount == 1)

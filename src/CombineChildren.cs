@@ -30,7 +30,8 @@ public class CombineChildren : MonoBehaviour
 		
 		foreach (MeshFilter f in filters)
 		{
-			if (f.sharedMesh == null) continue;
+			// A mesh whose first material slot is empty has no bucket and is left as it is.
+			if (f.sharedMesh == null || f.renderer.sharedMaterial == null) continue;
 			
 			CombineInstance ci = new CombineInstance();
 			ci.mesh = f.sharedMesh;

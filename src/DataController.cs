@@ -206,8 +206,10 @@ public class DataController : MonoBehaviour
             // RESET ALL DATA OBJECTS FROM ORIGINALS
             InitDefaultData();
             
-            // LOAD CLOUD GAME STATE
+            // LOAD CLOUD GAME STATE, WITH THE CURRENT DEFINITIONS LAID OVER IT AS FOR A LOCAL LOAD
             CurrentGameState = cloudGameSaveState;
+            UpdateLoadedHeroesAndSkills(CurrentGameState);
+            UpdateLoadedGuardiansAndPowers(CurrentGameState);
 
             // PUT USER ON SUITABLE LEVEL IN CASE BOSS STUCK ON!
             if (CurrentGameState.CurrentLevel == Constants.INFINITY_LEVEL)
@@ -320,13 +322,6 @@ public class DataController : MonoBehaviour
         { 
             UpdateLoadedHeroesAndSkills(CurrentGameState);
             UpdateLoadedGuardiansAndPowers(CurrentGameState);
-
-            // Older saves never counted lifetime tokens, so the total is seeded from active plus
-            // inactive tokens. For example, 3 active and 2 inactive give 5.
-            if (CurrentGameState.TotalInfinityTokensEarned == 0)
-            {
-                CurrentGameState.TotalInfinityTokensEarned += CurrentGameState.ActiveInfinityTokens + CurrentGameState.InactiveInfinityTokens;
-            }
         }
         else
         {
@@ -348,6 +343,12 @@ public class DataController : MonoBehaviour
                 Debug.Log("no savegame, using defaults");
                 CurrentGameState = new GameState();
             }
+        }
+        // Older saves, main or backup, never counted lifetime tokens, so the total is seeded from
+        // active plus inactive tokens. For example, 3 active and 2 inactive give 5.
+        if (CurrentGameState.TotalInfinityTokensEarned == 0)
+        {
+            CurrentGameState.TotalInfinityTokensEarned += CurrentGameState.ActiveInfinityTokens + CurrentGameState.InactiveInfinityTokens;
         }
         // Fills empty hero or guardian lists with the shared default lists themselves, not copies.
         if (CurrentGameState.Heroes.Count == 0)

@@ -261,18 +261,18 @@ public class HeroPanelItemController : MonoBehaviour {
 	
 	public void HeroActionButtonReleased()
 	{
-		powerLevelling = false;
 		if (actionButtonPressed)
 		{
 			actionButtonPressed = false;
 
-			// A release within half a second counts as a single tap; longer holds have already
-			// bought through Update.
-			if ((DateTime.Now - actionButtonPressedStartTime).TotalSeconds < 0.5)
+			// A release within half a second, or before a held purchase has fired, counts as a
+			// single tap; longer holds have already bought through Update.
+			if ((DateTime.Now - actionButtonPressedStartTime).TotalSeconds < 0.5 || !powerLevelling)
 			{
 				ActionButtonEventTriggered();
 			}
 		}
+		powerLevelling = false;
 	}
 
 	public void HeroActionButtonDragged()

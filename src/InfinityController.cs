@@ -473,9 +473,9 @@ public class InfinityController : MonoBehaviour
 	private void UnlockGuardianSelectButtons()
 	{
 		GuardianUI.SetActive(true);
-		// Maps the facing angle to a guardian index: 0°→0, 90°→1, 180°→2, 270°→3. The angle must
-		// land on an exact multiple of 90, or the truncation picks the lower index.
-		currentGuardianSelected = (int)(sceneTransform.localRotation.eulerAngles.y / 90f);
+		// Maps the facing angle to a guardian index: 0°→0, 90°→1, 180°→2, 270°→3. The angle is
+		// rounded to the nearest multiple of 90, so 269.99° still gives 3 and 359.99° gives 0.
+		currentGuardianSelected = Mathf.RoundToInt(sceneTransform.localRotation.eulerAngles.y / 90f) % 4;
 		AddGuardianPowers();
 		
 		GuardianDetails guardian = DataController.Instance.CurrentGameState.Guardians[currentGuardianSelected];

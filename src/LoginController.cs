@@ -50,9 +50,8 @@ public class LoginController : MonoBehaviour {
 	
 	public void InputChanged()
 	{
-		// Both fields are forced to upper case, so the credentials sent are always upper case.
+		// The user name is forced to upper case, as at registration; the password is kept as typed.
 		UsernameEntry.value = UsernameEntry.value.ToUpper();
-		PasswordEntry.value = PasswordEntry.value.ToUpper();
 		
 		if(ValidateInput())
 		{

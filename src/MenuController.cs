@@ -432,6 +432,8 @@ public class MenuController : MonoBehaviour {
 		
 		DecreaseQualityButton.SetActive(true);
 		IncreaseQualityButton.SetActive(true);
+		// Only the lowest level caps the frame rate; the others keep the platform's default.
+		Application.targetFrameRate = -1;
 		
 		switch (currentQualityLevel) {
 			case 1:

@@ -56,7 +56,7 @@ public class ParseController : MonoBehaviour {
 			if (t.IsCanceled) {
 			} else if (t.IsFaulted) {
 
-				ParseException ex = (ParseException)t.Exception.InnerExceptions[0];
+				Exception ex = t.Exception.InnerExceptions[0];
                 Loom.QueueOnMainThread(() =>
 				{
                     MenuController.Instance.SetCloudState(CloudState.DEFAULT);
@@ -91,11 +91,11 @@ public class ParseController : MonoBehaviour {
 		ParseUser.LogInAsync(username, password).ContinueWith(t => {		
 			if (t.IsCanceled) {
 				// handle cancellation here
-				Loom.QueueOnMainThread (() => {Debug.LogWarning ("login got cancelled message");});
+				Loom.QueueOnMainThread (() => {Debug.LogWarning ("login got cancelled message"); MenuController.Instance.SetCloudState(CloudState.DEFAULT);});
 			}
-			if (t.IsFaulted)
+			else if (t.IsFaulted)
 			{
-				ParseException e = (ParseException)t.Exception.InnerExceptions[0];
+				Exception e = t.Exception.InnerExceptions[0];
 
 				Loom.QueueOnMainThread(() =>
 				{
@@ -133,14 +133,14 @@ public class ParseController : MonoBehaviour {
 			.WhereEqualTo("codeID", code);
 			
 		query.FirstAsync().ContinueWith (t => {
-			codeResult = t.Result;
 			if (t.IsFaulted)
 			{
-				ParseException e = (ParseException)t.Exception.InnerExceptions[0];
+				Exception e = t.Exception.InnerExceptions[0];
 				Debug.LogWarning ("Parse exception getting code: " + e.Message);
 			}
 			else
 			{
+				codeResult = t.Result;
 				Loom.QueueOnMainThread(() =>
 				{
 					bool consumed = false;
@@ -238,8 +238,8 @@ public class ParseController : MonoBehaviour {
                         Debug.LogWarning("user doesn't have a cloud save file, message: " + e.Message);
                         if (tryToSaveGameAfterDownload)
                         {
+                            // The save itself starts once, below, as for a user with no file.
                             Debug.Log("couldn't get save game file, trying to save to cloud");
-                            StartCoroutine(CloudSaveIfCurrentGameHasMoreProgress());
                         }
                     }
                     if (file != null && !string.IsNullOrEmpty(file.Url.AbsoluteUri))
@@ -404,7 +404,7 @@ public class ParseController : MonoBehaviour {
                     {
                         Loom.QueueOnMainThread(() =>
                         {
-                            ParseException e = (ParseException)saveFileTask.Exception.InnerExceptions[0];
+                            Exception e = saveFileTask.Exception.InnerExceptions[0];
                             Debug.LogWarning("Parse exception saving file : " + e.Message);
                             Flurry.LogEvent("EX_PARSE_FILE_SAVE", new Dictionary<string, string>() { { "Exception", e.Message } });
                         });
@@ -421,7 +421,7 @@ public class ParseController : MonoBehaviour {
                             {
                                 Loom.QueueOnMainThread(() =>
                                 {
-                                    ParseException e = (ParseException)saveUserTask.Exception.InnerExceptions[0];
+                                    Exception e = saveUserTask.Exception.InnerExceptions[0];
                                     Debug.LogWarning("Parse exception saving file : " + e.Message);
                                     Flurry.LogEvent("EX_PARSE_USER_SAVE", new Dictionary<string, string>() { { "Exception", e.Message } });
                                 });

@@ -27,6 +27,7 @@ public class PowerPanelItemController: MonoBehaviour {
     private float actionButtonPerSecondMax = 200f;
     private float actionButtonEventAcceleration = .75f;
     private DateTime actionButtonPressedStartTime;
+    private bool powerLevelling = false;
 
     void Start() {
         UpdatePowerViewState();
@@ -43,6 +44,7 @@ public class PowerPanelItemController: MonoBehaviour {
             // Only whole triggers fire, and the reset discards the remainder. For example, an
             // accumulator of 2.7 fires twice and the next frame starts from zero.
             if (actionButtonTriggerAmount > 1f) {
+                powerLevelling = true;
                 var totalUpgrades = (int)actionButtonTriggerAmount;
                 for (int i=0; i<totalUpgrades; i++) {
                     ActionButtonEventTriggered();
@@ -98,6 +100,7 @@ public class PowerPanelItemController: MonoBehaviour {
     public void PowerActionButtonPressed() {
         actionButtonPressed = true;
         actionButtonPressedStartTime = DateTime.Now;
+        powerLevelling = false;
         actionButtonPerSecondSpeed = 1f;
         actionButtonTriggerAmount = 0f;
     }
@@ -107,8 +110,8 @@ public class PowerPanelItemController: MonoBehaviour {
             actionButtonPressed = false;
             // A quick tap buys once, on release. At the starting speed the accumulator stays well
             // below 1 for the first half second, so Update does not also count the tap. A longer
-            // hold buys only through Update.
-            if ((DateTime.Now-actionButtonPressedStartTime).TotalSeconds < .5f)
+            // hold buys through Update, or once here if it ends before Update has bought.
+            if ((DateTime.Now-actionButtonPressedStartTime).TotalSeconds < .5f || !powerLevelling)
                 ActionButtonEventTriggered();
         }
     }

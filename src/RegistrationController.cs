@@ -36,10 +36,9 @@ public class RegistrationController: MonoBehaviour {
     }
 
     public void InputChanged() {
-        // Every field, the password included, is upper-cased before validation and before it is
-        // sent to RegisterUser.
+        // The user name and e-mail are upper-cased before validation and before they are sent to
+        // RegisterUser; the password is kept as typed.
         UsernameEntry.value = UsernameEntry.value.ToUpper();
-        PasswordEntry.value = PasswordEntry.value.ToUpper();
         EmailEntry.value = EmailEntry.value.ToUpper();
 
         RegisterButton.SetActive(ValidateInput());

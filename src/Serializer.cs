@@ -1,5 +1,6 @@
 using System.IO;
 using System;
+using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
@@ -153,6 +154,8 @@ public class Serializer
 
 public sealed class VersionDeserializationBinder : SerializationBinder
 {
+    // A save game holds only these types, their lists and their arrays.
+    static readonly Type[] saveGameTypes = { typeof(GameState), typeof(HeroDetails), typeof(SkillDetails), typeof(SkillType), typeof(GuardianDetails), typeof(PowerDetails), typeof(PowerType), typeof(string) };
 
     public override Type BindToType(string assemblyName, string typeName)
     {
@@ -160,9 +163,17 @@ public sealed class VersionDeserializationBinder : SerializationBinder
         {
             Type typeToDeserialize = null;
 
+            string savedAssemblyName = assemblyName;
             assemblyName = System.Reflection.Assembly.GetExecutingAssembly().FullName;
 
-            typeToDeserialize = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
+            typeToDeserialize = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName)) ?? Type.GetType(String.Format("{0}, {1}", typeName, savedAssemblyName));
+
+            Type elementType = typeToDeserialize == null ? null : typeToDeserialize.IsArray ? typeToDeserialize.GetElementType()
+                : typeToDeserialize.IsGenericType && typeToDeserialize.GetGenericTypeDefinition() == typeof(List<>) ? typeToDeserialize.GetGenericArguments()[0] : typeToDeserialize;
+            if (Array.IndexOf(saveGameTypes, elementType) < 0)
+            {
+                throw new SerializationException("not a save game type: " + typeName);
+            }
 
             return typeToDeserialize;
         }

@@ -29,20 +29,20 @@ public class SkillButtonController: MonoBehaviour {
         SkillIconSprite.spriteName = SkillDetails.IconSpriteName;
         SkillCostLabel.text = string.Empty + SkillDetails.SkillCost.MegaFormat();
         heroIsHighEnoughLevelToPurchase = HeroPanelItemController.HeroDetails.CurrentHeroLevel >= SkillDetails.LevelUnlocked;
-        // The comparison is strict, so gold exactly equal to SkillCost counts as not affordable.
-        // The same rule is used in the other three places.
-        CanAffordSkill = DataController.Instance.CurrentGameState.CurrentGold > SkillDetails.SkillCost;
+        // Gold equal to SkillCost is enough, as for the other purchases. The same rule is used in
+        // the other three places.
+        CanAffordSkill = DataController.Instance.CurrentGameState.CurrentGold >= SkillDetails.SkillCost;
 
         SetStateFromCurrentSkillDetails();
     }
 
     public void UpdateOnUserGoldChanged() {
-        CanAffordSkill = DataController.Instance.CurrentGameState.CurrentGold > SkillDetails.SkillCost;
+        CanAffordSkill = DataController.Instance.CurrentGameState.CurrentGold >= SkillDetails.SkillCost;
         UpdateSkillViewState();
     }
 
     public void UpdateOnHeroLevelled() {
-        CanAffordSkill = DataController.Instance.CurrentGameState.CurrentGold > SkillDetails.SkillCost;
+        CanAffordSkill = DataController.Instance.CurrentGameState.CurrentGold >= SkillDetails.SkillCost;
         heroIsHighEnoughLevelToPurchase = HeroPanelItemController.HeroDetails.CurrentHeroLevel >= SkillDetails.LevelUnlocked;
         UpdateSkillViewState();
     }    
@@ -95,7 +95,7 @@ public class SkillButtonController: MonoBehaviour {
     }
 
     public void SkillButtonSelected() {
-        CanAffordSkill = DataController.Instance.CurrentGameState.CurrentGold > SkillDetails.SkillCost;
+        CanAffordSkill = DataController.Instance.CurrentGameState.CurrentGold >= SkillDetails.SkillCost;
         //This check makes sure that it doesn't toggle between selected and unselected when the same button is selected twice
         if (ButtonState != ButtonState.SELECTED_FOR_PURCHASE) {
             // When another button was selected, ResetSkillButtons clears it before this one takes

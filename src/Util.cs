@@ -461,7 +461,9 @@ public class Util : MonoBehaviour
         float dropChance = Constants.BASE_TOKEN_DROP_CHANCE + DataController.Instance.CurrentGameState.BossesClearedWithoutInfinityTokenDrop * Constants.TOKEN_DROP_CHANCE_INCREASE_PER_NON_DROP;
         float additionalDropChance = CurrentPowerBenefitForPowerType(PowerType.INCREASE_INFINITY_TOKEN_CHANCE);
         dropChance += additionalDropChance;
-        if (DataController.Instance.CurrentGameState.HighestClearedLevel < level)
+        // Only bosses past the first token level roll: below it the curve has no value, and at it
+        // the curve gives no token.
+        if (DataController.Instance.CurrentGameState.HighestClearedLevel < level && level > firstTokenLevel)
         {
             if (UnityEngine.Random.value < dropChance)
             {

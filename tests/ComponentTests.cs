@@ -241,11 +241,18 @@ public class ComponentTests : GameTest
 			originals[i].sharedMaterial = materials[i];
 			corners[i] = part.transform.TransformPoint(new Vector3(1, 1, 0));
 		}
+		// A part with an empty material slot is left as it is.
+		GameObject bare = new GameObject("Part 3");
+		bare.transform.parent = scenery.transform;
+		bare.AddComponent<MeshFilter>().sharedMesh = quad;
+		MeshRenderer unpainted = bare.AddComponent<MeshRenderer>();
+		unpainted.sharedMaterials = new Material[] { null };
 		scenery.AddComponent<CombineChildren>();
 		Run(1 / 30f);
 
 		Assert.All(originals, r => Assert.False(r.enabled));
-		Assert.Equal(5, scenery.transform.childCount);
+		Assert.True(unpainted.enabled);
+		Assert.Equal(6, scenery.transform.childCount);
 		foreach (Transform child in scenery.transform)
 		{
 			if (child.name != "Combined mesh") continue;
@@ -318,6 +325,20 @@ public class ComponentTests : GameTest
 		Assert.Equal(0f, list.transform.Find("Grid 0").localPosition.y);
 		Assert.Null(list.transform.Find("Grid 2"));
 		Assert.Equal(2, list.transform.childCount);
+
+		// A list created empty shows the items added to it.
+		GameObject empty = new GameObject("Empty List");
+		empty.SetActive(false);
+		empty.AddComponent<UIPanel>().baseClipRegion = new Vector4(0f, 0f, 400f, 300f);
+		CleverScrollView growing = empty.AddComponent<CleverScrollView>();
+		growing.m_pGridPrefab = gridPrefab;
+		growing.m_pItemPrefab = itemPrefab;
+		empty.SetActive(true);
+		growing.CreateWithItemCount(0);
+		growing.AddItemToGrid();
+		growing.AddItemToGrid();
+		Run(1 / 30f);
+		Assert.Equal(2, empty.transform.Find("Grid 0").childCount);
 	}
 
 	[Fact]

@@ -3,7 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading;
+using Newtonsoft.Json;
 using Parse;
 using UnityEngine;
 using Xunit;
@@ -47,6 +49,9 @@ public class MenuTests : GameTest
 		Assert.Equal("QUALITY: LOW FPS", Text(Settings + "Quality"));
 		Assert.False(Active(Settings + "Quality Down Button"));
 		Assert.Equal(10, Application.targetFrameRate);
+		Do("click " + Settings + "Quality Up Button");
+		Assert.Equal(-1, Application.targetFrameRate);
+		Do("click " + Settings + "Quality Down Button");
 		Assert.Equal(0, QualitySettings.GetQualityLevel());
 		Assert.False(MenuController.Instance.SnowEffect.activeSelf);
 		Do("click " + Settings + "Camera Shakes Button");
@@ -114,6 +119,16 @@ public class MenuTests : GameTest
 		State.CloudSaveTime = DateTime.Now.AddSeconds(-610);
 		Run(61.5f - Time.time);
 		Until(() => State.CloudSaveTime > DateTime.Now.AddSeconds(-60), "the periodic upload");
+		// As if an older build had made the save: a hero fewer, an old name and no guardian list.
+		List<HeroDetails> heroes = HeroDetailsInitializer.InitializeHeroAndSkillDetails();
+		foreach (string file in Directory.GetFiles(Path.Combine(Folder, "cloud", "files")))
+		{
+			GameState old = JsonConvert.DeserializeObject<GameState>(Encoding.UTF8.GetString(Convert.FromBase64String(File.ReadAllText(file))));
+			old.Heroes.RemoveAt(old.Heroes.Count - 1);
+			old.Heroes[1].HeroName = "OLD NAME";
+			old.Guardians = null;
+			File.WriteAllText(file, Convert.ToBase64String(Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(old))));
+		}
 
 		// Another device (a fresh data folder) logs in and gets the save, which has more progress.
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Folder, "other device"));
@@ -127,6 +142,8 @@ public class MenuTests : GameTest
 		Assert.StartsWith("GAME RESTORED!: ", CloseDialog());
 		Assert.Equal(7, State.MonstersKilled);
 		Assert.False(Active("UI/Menu/Window"));
+		Assert.Equal(heroes.Select(h => h.HeroName), State.Heroes.Select(h => h.HeroName));
+		Assert.Equal(4, State.Guardians.Count);
 
 		// A cloud save with less progress than the game is refused.
 		State.MonstersKilled = 9;
@@ -260,7 +277,7 @@ public class MenuTests : GameTest
 		Assert.False(Active(Registration + "Register Button"));
 		Do("type " + Registration + "Password secret");
 		Assert.True(Active(Registration + "Register Button"));
-		Assert.Equal("SECRET", Get<UIInput>(Registration + "Password").value);
+		Assert.Equal("secret", Get<UIInput>(Registration + "Password").value);
 		foreach (string email in new[] { "", "me@example", "me.@example.com", "me@@example.com", "me example@x.com" })
 		{
 			Do("type " + Registration + "Email " + email);
@@ -280,6 +297,7 @@ public class MenuTests : GameTest
 		Do("type " + Login + "Username player1");
 		Assert.True(Active(Login + "Login Button"));
 		Assert.Equal("PLAYER1", Get<UIInput>(Login + "Username").value);
+		Assert.Equal("secret", Get<UIInput>(Login + "Password").value);
 		Do("type " + Login + "Password");
 		Assert.False(Active(Login + "Login Button"));
 	}

@@ -51,6 +51,12 @@ public class PlayRuleTests : GameTest
 		state.HighestClearedLevel = 29;
 		Assert.Equal(0, Util.InfinityTokensForLevel(31));
 		Assert.Equal(1, Util.InfinityTokensForLevel(30));
+		// A boss below level 30 drops no token, and a lucky roll there keeps the misses counted.
+		state.HighestClearedLevel = 4;
+		state.BossesClearedWithoutInfinityTokenDrop = 1;
+		SeedFirstValue(v => v < 0.45f);
+		Assert.Equal(0, Util.InfinityTokensForLevel(5));
+		Assert.Equal(1, state.BossesClearedWithoutInfinityTokenDrop);
 		state.HighestClearedLevel = 80;
 		Assert.Equal(0, Util.InfinityTokensForLevel(80));
 		state.HighestClearedLevel = 79;
@@ -149,6 +155,14 @@ public class PlayRuleTests : GameTest
 		Assert.Equal(42, Serializer.Load(ms.ToArray()).CurrentLevel);
 
 		typeof(Serializer).GetField("spawnedSyncError", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		// A cloud save of any other type is not read back: the player hears it couldn't be read.
+		ms = new MemoryStream();
+#pragma warning disable SYSLIB0011
+		new BinaryFormatter().Serialize(ms, new System.Collections.Generic.List<int> { 42 });
+#pragma warning restore SYSLIB0011
+		Assert.Null(Serializer.Load(ms.ToArray()));
+		Run(0.1f);
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<GenericDialogController>().Where(d => d.TitleLabel.text == "CLOUD SYNC ERROR"));
 		Assert.Null(Serializer.Load(Encoding.UTF8.GetBytes("garbage")));
 		Assert.Null(Serializer.Load(Encoding.UTF8.GetBytes("more garbage")));
 		Run(0.1f);

@@ -214,24 +214,24 @@ public class ProgressRuleTests : GameTest
 		Assert.False(button.SkillDetails.Purchased);
 		Assert.Equal(1000, State.CurrentGold);
 
-		// At the level, gold just equal to the cost is not enough; a coin more makes it buyable, less locks it again.
+		// At the level, a coin less than the cost is not enough; gold just equal to it makes it buyable, less locks it again.
 		State.Heroes[0].CurrentHeroLevel = 10;
-		State.CurrentGold = 36;
+		State.CurrentGold = 35;
 		Run(0.6f);
 		Assert.True(grey(strike));
 		Assert.Equal("STRIKE INCREASES BASE TAP DAMAGE BY 50% | SKILL COSTS 36 G", context());
-		State.CurrentGold = 37;
+		State.CurrentGold = 36;
 		Run(0.6f);
 		Assert.False(grey(strike));
 		Assert.Equal("STRIKE INCREASES BASE TAP DAMAGE BY 50% | TAP SKILL TO BUY FOR 36 G", context());
 		State.CurrentGold = 30;
 		Run(0.6f);
 		Assert.True(grey(strike));
-		State.CurrentGold = 37;
+		State.CurrentGold = 36;
 		Run(0.6f);
 		Do("click " + strike);
 		Assert.True(button.SkillDetails.Purchased);
-		Assert.Equal(1, State.CurrentGold);
+		Assert.Equal(0, State.CurrentGold);
 		Assert.False(Commands.Find(strike + "/Cost").activeSelf);
 
 		// Selecting another skill unselects the first; a bought skill is never bought again.

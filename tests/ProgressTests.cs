@@ -238,6 +238,8 @@ public class ProgressTests : GameTest
 		Assert.Null(Commands.Find(Heroes + "000001TAPITY"));
 		Assert.False(Active("UI/Top/Gold"));
 
+		// The scene has drifted a little below its exact angle; the turn still faces the next guardian.
+		LevelSelectController.Instance.CurrentlyLoadedScenes[0].transform.localRotation = Quaternion.Euler(0f, -0.01f, 0f);
 		Do("click UI/Infinity/Guardian UI/Right Button");
 		Run(1.2f);
 		Assert.Equal("APOCATEQ", Text("UI/Infinity/Guardian UI/Name"));
