@@ -155,7 +155,7 @@ public class Serializer
 public sealed class VersionDeserializationBinder : SerializationBinder
 {
     // A save game holds only these types, their lists and their arrays.
-    static readonly Type[] saveGameTypes = { typeof(GameState), typeof(HeroDetails), typeof(SkillDetails), typeof(SkillType), typeof(GuardianDetails), typeof(PowerDetails), typeof(PowerType), typeof(string) };
+    static readonly Type[] saveGameTypes = { typeof(GameState), typeof(HeroDetails), typeof(SkillDetails), typeof(SkillType), typeof(GuardianDetails), typeof(PowerDetails), typeof(PowerType) };
 
     public override Type BindToType(string assemblyName, string typeName)
     {

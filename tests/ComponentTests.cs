@@ -288,14 +288,21 @@ public class ComponentTests : GameTest
 		itemPrefab.AddComponent<UISprite>().spriteName = "Item";
 
 		// Fields are wired before Awake, as a scene's are.
-		GameObject list = new GameObject("List");
-		list.SetActive(false);
-		list.AddComponent<UIPanel>().baseClipRegion = new Vector4(0f, 0f, 400f, 300f);
-		UIScrollView view = list.AddComponent<UIScrollView>();
-		CleverScrollView clever = list.AddComponent<CleverScrollView>();
-		clever.m_pGridPrefab = gridPrefab;
-		clever.m_pItemPrefab = itemPrefab;
-		list.SetActive(true);
+		CleverScrollView NewList(string name)
+		{
+			GameObject listObject = new GameObject(name);
+			listObject.SetActive(false);
+			listObject.AddComponent<UIPanel>().baseClipRegion = new Vector4(0f, 0f, 400f, 300f);
+			listObject.AddComponent<UIScrollView>();
+			CleverScrollView created = listObject.AddComponent<CleverScrollView>();
+			created.m_pGridPrefab = gridPrefab;
+			created.m_pItemPrefab = itemPrefab;
+			listObject.SetActive(true);
+			return created;
+		}
+		CleverScrollView clever = NewList("List");
+		GameObject list = clever.gameObject;
+		UIScrollView view = list.GetComponent<UIScrollView>();
 
 		clever.CreateWithItemCount(30);
 		Run(1 / 30f);
@@ -327,18 +334,12 @@ public class ComponentTests : GameTest
 		Assert.Equal(2, list.transform.childCount);
 
 		// A list created empty shows the items added to it.
-		GameObject empty = new GameObject("Empty List");
-		empty.SetActive(false);
-		empty.AddComponent<UIPanel>().baseClipRegion = new Vector4(0f, 0f, 400f, 300f);
-		CleverScrollView growing = empty.AddComponent<CleverScrollView>();
-		growing.m_pGridPrefab = gridPrefab;
-		growing.m_pItemPrefab = itemPrefab;
-		empty.SetActive(true);
+		CleverScrollView growing = NewList("Empty List");
 		growing.CreateWithItemCount(0);
 		growing.AddItemToGrid();
 		growing.AddItemToGrid();
 		Run(1 / 30f);
-		Assert.Equal(2, empty.transform.Find("Grid 0").childCount);
+		Assert.Equal(2, growing.transform.Find("Grid 0").childCount);
 	}
 
 	[Fact]
