@@ -75,7 +75,7 @@ public class AchievementsController : MonoBehaviour
 		// Benefits are recomputed once after the loop rather than once per unlock, so several
 		// unlocks from one trigger cost a single damage recalculation.
 		if(dpsHasChanged)
-			UpdateAchievmentBenefits();
+			UpdateAchievementBenefits();
 		
 		return dpsHasChanged;
 	}
@@ -84,7 +84,7 @@ public class AchievementsController : MonoBehaviour
 	/// Rebuilds both bonuses from scratch using every unlocked achievement, so it is safe to call
 	/// repeatedly.
 	/// </summary>
-	private void UpdateAchievmentBenefits()
+	private void UpdateAchievementBenefits()
 	{
 		// Both values are reset first because the loop below accumulates into them. Without the
 		// reset, each call would stack the same rewards again.
@@ -134,7 +134,7 @@ public class AchievementsController : MonoBehaviour
 		
 		// This is called unconditionally so the bonuses match the loaded state even when nothing
 		// is unlocked, in which case they reset to 1 and 0.
-		UpdateAchievmentBenefits();
+		UpdateAchievementBenefits();
 		
 		AchievementTitleLabel.text = string.Empty;
 		AchievementDescriptionLabel.text = "SELECT AN ACHIEVEMENT TO VIEW DETAILS";

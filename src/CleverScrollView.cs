@@ -52,7 +52,7 @@ public class CleverScrollView : MonoBehaviour
     private float _gridLen;
     private bool firstGridExists;
     private int _firstGridIndx;
-    private Vector3 _vGridOffest;
+    private Vector3 _vGridOffset;
     private bool Horizontal = true;
 
     private void Awake()
@@ -76,7 +76,7 @@ public class CleverScrollView : MonoBehaviour
         }
         _gridLen = _gridItemsLen * (Horizontal ? _grid.cellWidth : _grid.cellHeight);
         // Vertical pages stack downward, hence negative y.
-        _vGridOffest = Horizontal ? new Vector3(_gridLen, 0, 0) : new Vector3(0, -_gridLen, 0);
+        _vGridOffset = Horizontal ? new Vector3(_gridLen, 0, 0) : new Vector3(0, -_gridLen, 0);
     }
 
     private void LateUpdate()
@@ -126,11 +126,11 @@ public class CleverScrollView : MonoBehaviour
             // always has an entry.
             if (_grids.ContainsKey(indx - 1))
             {
-                data.m_vPosition = _grids[indx - 1].m_vPosition + _vGridOffest;
+                data.m_vPosition = _grids[indx - 1].m_vPosition + _vGridOffset;
             }
             else
             {
-                data.m_vPosition = _grids[indx + 1].m_vPosition - _vGridOffest;
+                data.m_vPosition = _grids[indx + 1].m_vPosition - _vGridOffset;
             }
             // With range 2, creating page 5 removes pages 3 and 7.
             DestroyGrid(indx - m_iGridDestroyRange);

@@ -197,12 +197,12 @@ public class HeroController : MonoBehaviour
 		SideGridSpacerSprite.SetRect(0,0,SideGridSpacerSprite.localSize.x, (int)(SideGrid.cellHeight*0.5f));
 	}
 	
-	public void AddHeroForLevel(int heroLevel)
+	public void AddHeroForLevel(int unlockLevel)
 	{
 		for (int i = 0; i < DataController.Instance.CurrentGameState.Heroes.Count; i++)
 		{
 			HeroDetails hero = DataController.Instance.CurrentGameState.Heroes[i];
-			if (heroLevel == hero.HeroUnlockedLevel)
+			if (unlockLevel == hero.HeroUnlockedLevel)
 			{
 				hero.Unlocked = true;
 				HeroPanelItemController heroPanelItem = NGUITools.AddChild(SideGrid.gameObject, ButtonPrefab).GetComponent<HeroPanelItemController>();
@@ -348,8 +348,8 @@ public class HeroController : MonoBehaviour
 		
 		// Heroes[0] is treated as the tapping hero. Each level past 1 adds one flat tap damage,
 		// and only once that hero is hired.
-		HeroDetails anIndianIsPerfectlyFine = DataController.Instance.CurrentGameState.Heroes[0];
-		tapDamage = tapDamage + (anIndianIsPerfectlyFine.Hired ? (anIndianIsPerfectlyFine.CurrentHeroLevel - 1) : 0); // adds level as baseline
+		HeroDetails tappingHero = DataController.Instance.CurrentGameState.Heroes[0];
+		tapDamage = tapDamage + (tappingHero.Hired ? (tappingHero.CurrentHeroLevel - 1) : 0); // adds level as baseline
 		
 		if (TapDamageMultiplier > 0)
 		{

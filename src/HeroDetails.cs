@@ -23,7 +23,7 @@ public class HeroDetails
 	public int InfinityGems;
 
 	// Constructor
-	public HeroDetails( int bossLevel, int heroLevel, string heroName, double levelUpCost, bool isBossLocked, bool isEmployed, List<SkillDetails> skillDetails, string landingPageText, string[] bossLockedText, string[] bossUnlockedText )
+	public HeroDetails( int bossLevel, int heroLevel, string heroName, double levelUpCost, bool isUnlocked, bool isEmployed, List<SkillDetails> skillDetails, string landingPageText, string[] bossLockedText, string[] bossUnlockedText )
 	{
 		HeroUnlockedLevel = bossLevel;
 		// Unlike the ID-based icon, nothing here checks that heroLevel is in range.
@@ -33,7 +33,7 @@ public class HeroDetails
 		// "hero1", 5 to 9 give "hero2".
 		HeroIconSpriteName = "hero" + (( bossLevel / 5 ) + 1);
 		HeroCost = levelUpCost;
-		Unlocked = isBossLocked;
+		Unlocked = isUnlocked;
 		Hired = isEmployed;
 		Skills = skillDetails;
 		HeroDescription = landingPageText;

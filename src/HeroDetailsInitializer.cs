@@ -10,7 +10,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 	/// Builds the full starting roster and returns a new list on every call, so each caller gets
 	/// its own HeroDetails and SkillDetails objects. Heroes are added in rising boss level order
 	/// (1, 5, 10 … 100), and within a hero the skills run from first to fifth skill level. Every
-	/// hero starts at hero level 1, not employed, not boss locked, with no skill purchased.
+	/// hero starts at hero level 1, not employed, not unlocked, with no skill purchased.
 	/// </summary>
 	public static List<HeroDetails> InitializeHeroAndSkillDetails() { // provides basic hero details
 		// Filled in boss level order. Anything that reads heroes by index relies on this order, so
@@ -22,7 +22,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 			// therefore grow with the boss level where the hero appears, not with the hero's
 			// current level. Change both together, or a hero's skills will be priced for a
 			// different place in the game.
-			int heroLevelForSkillCostCalucations = 1;
+			int heroLevelForSkillCostCalculations = 1;
 			// A fresh list for each hero, so no two heroes share or change each other's skills.
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
@@ -35,7 +35,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "blade_strike_1",
 				skillFactor: 0.5f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel(heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel(heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription1"));
 			
@@ -45,7 +45,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "blade_strike_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel(heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel(heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription2"));
 
@@ -55,7 +55,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "blade_strike_3",
 				skillFactor: 1.5f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel(heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel(heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription3"));
 
@@ -65,7 +65,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "blade_swing",
 				skillFactor: 2f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription4"));
 
@@ -75,7 +75,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "blades_flurry",
 				skillFactor: 3f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fifthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fifthSkillLevel),
 				triggeredOnHeroLevel: Constants.fifthSkillLevel,
 				skillDescription: "SkillDescription5"));
 
@@ -88,7 +88,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                heroName: "TAPITY",
 					                levelUpCost: Util.BaseCostForHero (1),
 					                isEmployed: false,
-					                isBossLocked: false,
+					                isUnlocked: false,
 					                skillDetails: skillDetails, 
 					                landingPageText: "FIGHT! DEFEND! TRIUMPH! THIS IS THE WAY OF THE KNIGHT.", 
 					                bossLockedText: new string[]{ 
@@ -112,7 +112,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 		}
 		{
 			// Equals bossLevel 5 below, following the same rule as every other block.
-			int heroLevelForSkillCostCalucations = 5;
+			int heroLevelForSkillCostCalculations = 5;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add (new SkillDetails (
@@ -121,7 +121,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "blood_boil",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription7"));
 
@@ -131,7 +131,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "silence_dise",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription8"));
 
@@ -144,7 +144,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "silence_hemer",
 				skillFactor: 0.01f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription9"));
 
@@ -154,7 +154,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "silence_llost",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription10"));
 
@@ -165,7 +165,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "silence_wildor",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fifthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fifthSkillLevel),
 				triggeredOnHeroLevel: Constants.fifthSkillLevel,
 				skillDescription: "SkillDescription11"));
 
@@ -177,7 +177,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                heroName: "CHOMPY",
 					                levelUpCost: Util.BaseCostForHero (5),
 					                isEmployed: false,
-					                isBossLocked: false,
+					                isUnlocked: false,
 					                skillDetails: skillDetails,
 					                landingPageText: "CHOMPY JUST WANTS TO BE FRIENDS, YOU LOOK SO TASTY!",
 					                bossLockedText: new string[]{ "WOAH, A TRULY FEARSOME BEASTIE! QUICK, TAP FOR YOUR LIFE! CHAAARGE!" },
@@ -195,7 +195,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 		{
 			// Heroes from here on have empty dialogue arrays. The arrays are empty, not null, so
 			// code that loops over them simply shows nothing.
-			int heroLevelForSkillCostCalucations = 10;
+			int heroLevelForSkillCostCalculations = 10;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -204,7 +204,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "cahorash_1",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription13"));
 
@@ -214,7 +214,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "cahorash_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription14"));
 
@@ -224,7 +224,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "cahorash_3",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription15"));
 
@@ -237,7 +237,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "rizar_1",
 				skillFactor: 0.01f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription16"));
 
@@ -247,7 +247,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "TOAD", 
 					                    levelUpCost: Util.BaseCostForHero(10), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "THE LAST PERSON TO SIT ON HIM DOESN'T SIT ANYMORE.", 
 					                    bossLockedText: new string[] {  }, 
@@ -255,7 +255,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                    ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 15;
+			int heroLevelForSkillCostCalculations = 15;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -264,7 +264,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "slash_axe_strike",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription19"));
 
@@ -275,7 +275,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "shining_axe",
 				skillFactor: 0.05f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription20"));
 
@@ -285,7 +285,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "2haxe_cleave",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription21"));
 
@@ -295,7 +295,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "2haxe_skull",
 				skillFactor: 0.01f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription22"));
 
@@ -305,7 +305,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "2haxe_whirlwind",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fifthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fifthSkillLevel),
 				triggeredOnHeroLevel: Constants.fifthSkillLevel,
 				skillDescription: "SkillDescription23"));
 
@@ -315,7 +315,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                   heroName: "TOMMO",
 					                   levelUpCost: Util.BaseCostForHero(15),
 					                   isEmployed: false,
-					                   isBossLocked: false,
+					                   isUnlocked: false,
 					                   skillDetails: skillDetails,
 					                   landingPageText: "ALL HIS FRIENDS CALL HIM MAD-EYE, HE HAS NO IDEA WHY.",
 					                   bossLockedText: new string[] { },
@@ -323,7 +323,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                   ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 20;
+			int heroLevelForSkillCostCalculations = 20;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -332,7 +332,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "elrik_1",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription25"));
 
@@ -342,7 +342,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "elrik_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription26"));
 
@@ -352,7 +352,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "elrik_3",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription27"));
 
@@ -364,7 +364,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "elrik_4",
 				skillFactor: 0.25f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription28"));
 
@@ -374,7 +374,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "elrik_5",
 				skillFactor: 0.01f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fifthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fifthSkillLevel),
 				triggeredOnHeroLevel: Constants.fifthSkillLevel,
 				skillDescription: "SkillDescription29"));
 
@@ -384,7 +384,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "SPARKS", 
 					                    levelUpCost: Util.BaseCostForHero(20), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "A LITTLE BIT OF THIS, A LITTLE BIT OF THAT. BLAMMO!", 
 					                    bossLockedText: new string[] { }, 
@@ -392,7 +392,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                    ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 25;
+			int heroLevelForSkillCostCalculations = 25;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -401,7 +401,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "cutting_blow",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription31"));
 
@@ -411,7 +411,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "dagger_flash",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription32"));
 
@@ -421,7 +421,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "dorvan_2",
 				skillFactor: 0.25f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription33"));
 
@@ -431,7 +431,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "dorvan_3",
 				skillFactor: 0.25f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription34"));
 
@@ -443,7 +443,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "dorvan_4",
 				skillFactor: 0.25f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fifthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fifthSkillLevel),
 				triggeredOnHeroLevel: Constants.fifthSkillLevel,
 				skillDescription: "SkillDescription35"));
 
@@ -453,7 +453,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "PIP", 
 					                    levelUpCost: Util.BaseCostForHero(25), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "YEAH, HE DOES SHARPEN HIS SWORD ON DRAGONS.", 
 					                    bossLockedText: new string[] { }, 
@@ -461,7 +461,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                    ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 30;
+			int heroLevelForSkillCostCalculations = 30;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -470,7 +470,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "arkana_4",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription37"));
 
@@ -480,7 +480,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "arkana_5",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription38"));
 
@@ -490,7 +490,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "blessing_of_protection",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription39"));
 
@@ -500,7 +500,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "transparancy",
 				skillFactor: 0.05f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription40"));
 
@@ -511,7 +511,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                   heroName: "EVIE",
 				                   levelUpCost: Util.BaseCostForHero(30),
 				                   isEmployed: false,
-				                   isBossLocked: false,
+				                   isUnlocked: false,
 				                   skillDetails: skillDetails,
 				                   landingPageText: "FINE, AS LONG AS SHE'S HAD HER BEAUTY SLEEP!",
 				                   bossLockedText: new string[] { },
@@ -519,7 +519,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 			                   ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 35;
+			int heroLevelForSkillCostCalculations = 35;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -528,7 +528,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "urgrosh_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription43"));
 
@@ -538,7 +538,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "urgrosh_3",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription44"));
 
@@ -548,7 +548,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "urgrosh_4",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription45"));
 
@@ -558,7 +558,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "urgrosh_5",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription46"));
 
@@ -568,7 +568,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "BEEFCAKE", 
 					                    levelUpCost: Util.BaseCostForHero(35), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "LIKES TO WORK OUT. ALL DAY.", 
 					                    bossLockedText: new string[] { }, 
@@ -576,7 +576,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                    ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 40;
+			int heroLevelForSkillCostCalculations = 40;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -585,7 +585,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "darh_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription49"));
 
@@ -595,7 +595,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "darh_3",
 				skillFactor: 0.25f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription50"));
 
@@ -605,7 +605,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "darh_4",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription51"));
 
@@ -615,7 +615,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "darh_5",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription52"));
 
@@ -625,7 +625,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "horok_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fifthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fifthSkillLevel),
 				triggeredOnHeroLevel: Constants.fifthSkillLevel,
 				skillDescription: "SkillDescription53"));
 
@@ -635,7 +635,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "BONES", 
 					                    levelUpCost: Util.BaseCostForHero(40), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "FEELS NO PAIN BUT INFLICTS ENOUGH FOR A LIFETIME.", 
 					                    bossLockedText: new string[] { }, 
@@ -643,7 +643,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                    ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 45;
+			int heroLevelForSkillCostCalculations = 45;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -652,7 +652,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "polearm_piercing",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription55"));
 
@@ -662,7 +662,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "polearm_poison",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription56"));
 
@@ -672,7 +672,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "polearm_spirals",
 				skillFactor: 0.01f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription57"));
 
@@ -682,7 +682,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "cintara_4",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription58"));
 
@@ -692,7 +692,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "cintara_5",
 				skillFactor: 0.25f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fifthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fifthSkillLevel),
 				triggeredOnHeroLevel: Constants.fifthSkillLevel,
 				skillDescription: "SkillDescription59"));
 
@@ -702,7 +702,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "LEOMITUS", 
 					                    levelUpCost: Util.BaseCostForHero(45), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "FASTEST SPEAR IN THE SEVEN SEAS.", 
 					                    bossLockedText: new string[] { }, 
@@ -711,7 +711,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 		}
 		{
 			// Cost level 50 matches bossLevel 50 below.
-			int heroLevelForSkillCostCalucations = 50;
+			int heroLevelForSkillCostCalculations = 50;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -720,7 +720,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "sight",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription61"));
 
@@ -730,7 +730,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "heilak_2",
 				skillFactor: 0.25f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription62"));
 
@@ -740,7 +740,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "heilak_3",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription63"));
 
@@ -750,7 +750,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "heilak_4",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription64"));
 
@@ -760,7 +760,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				heroName: "AIMZ", 
 				levelUpCost: Util.BaseCostForHero(50), 
 				isEmployed: false, 
-				isBossLocked: false, 
+				isUnlocked: false, 
 				skillDetails: skillDetails, 
 				landingPageText: "TRUE ZEN IS SEEING THE ARROW PIERCE THE EYE.", 
 				bossLockedText: new string[] { }, 
@@ -768,7 +768,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 			));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 55;
+			int heroLevelForSkillCostCalculations = 55;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -777,7 +777,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "axe",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription67"));
 
@@ -787,7 +787,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "2haxe_strike",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription68"));
 
@@ -797,7 +797,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "fresh_blood_1",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription69"));
 
@@ -807,7 +807,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "polearm_strike_3",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription70"));
 
@@ -817,7 +817,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "polearm_strike_4",
 				skillFactor: 0.01f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fifthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fifthSkillLevel),
 				triggeredOnHeroLevel: Constants.fifthSkillLevel,
 				skillDescription: "SkillDescription71"));
 
@@ -827,7 +827,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "LALA", 
 					                    levelUpCost: Util.BaseCostForHero(55), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "HER GLOVES ARE MADE OF PUPPY FUR. SO SOFT!", 
 					                    bossLockedText: new string[] { }, 
@@ -835,7 +835,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                    ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 60;
+			int heroLevelForSkillCostCalculations = 60;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			// The first skill here is team wide (all hero DPS), not this hero's own DPS. It is the
@@ -846,7 +846,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "gabriel_1_2",
 				skillFactor: 0.25f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription73"));
 
@@ -856,7 +856,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "gabriel_3",
 				skillFactor: 0.25f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription74"));
 
@@ -866,7 +866,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "gabriel_4_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription75"));
 
@@ -876,7 +876,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "gabriel_5_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription76"));
 
@@ -886,7 +886,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "solveyn_3",
 				skillFactor: 0.05f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fifthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fifthSkillLevel),
 				triggeredOnHeroLevel: Constants.fifthSkillLevel,
 				skillDescription: "SkillDescription77"));
 
@@ -896,7 +896,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "BLESS", 
 					                    levelUpCost: Util.BaseCostForHero(60), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "COME CLOSER, I WON'T BITE. MUCH.", 
 					                    bossLockedText: new string[] { }, 
@@ -904,7 +904,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                    ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 65;
+			int heroLevelForSkillCostCalculations = 65;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			// The first skill raises tap damage by a share of DPS instead of boosting the hero's
@@ -915,7 +915,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "isenna_1_2",
 				skillFactor: 0.01f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription79"));
 
@@ -925,7 +925,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "isenna_2_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription80"));
 
@@ -935,7 +935,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "isenna_3",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription81"));
 
@@ -945,7 +945,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "isenna_4_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription82"));
 
@@ -955,7 +955,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "SLITH", 
 					                    levelUpCost: Util.BaseCostForHero(65), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "HE'S TURNED A WHOLE JUNGLE TO JELLY. TWICE.", 
 					                    bossLockedText: new string[] { }, 
@@ -963,7 +963,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                    ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 70;
+			int heroLevelForSkillCostCalculations = 70;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -972,7 +972,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "rizar_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription85"));
 
@@ -982,7 +982,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "transform_resist_icon_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription86"));
 
@@ -992,7 +992,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "transformation_aura",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription87"));
 
@@ -1002,7 +1002,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "transformation_infection",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription88"));
 
@@ -1012,7 +1012,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "zaordan",
 				skillFactor: 0.01f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fifthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fifthSkillLevel),
 				triggeredOnHeroLevel: Constants.fifthSkillLevel,
 				skillDescription: "SkillDescription89"));
 
@@ -1022,7 +1022,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "MOOSH", 
 					                    levelUpCost: Util.BaseCostForHero(70), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "THE LAST ARMY TO ATTACK HIM HASN'T BEEN SEEN SINCE.", 
 					                    bossLockedText: new string[] { }, 
@@ -1030,7 +1030,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                    ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 75;
+			int heroLevelForSkillCostCalculations = 75;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -1039,7 +1039,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "molahar_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription91"));
 
@@ -1049,7 +1049,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "puts_5",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription92"));
 
@@ -1061,7 +1061,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "yellow_flash",
 				skillFactor: 0.25f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription93"));
 
@@ -1071,7 +1071,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "eylinn_4_3",
 				skillFactor: 0.25f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription94"));
 
@@ -1081,7 +1081,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "zoom_7",
 				skillFactor: 0.5f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fifthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fifthSkillLevel),
 				triggeredOnHeroLevel: Constants.fifthSkillLevel,
 				skillDescription: "SkillDescription95"));
 
@@ -1091,7 +1091,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "FURY", 
 					                    levelUpCost: Util.BaseCostForHero(75), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "HELL HATH NO ... WELL, JUST STAY OUT OF THE WAY.", 
 					                    bossLockedText: new string[] { }, 
@@ -1099,7 +1099,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                    ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 80;
+			int heroLevelForSkillCostCalculations = 80;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -1108,7 +1108,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "mace_punch",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription97"));
 
@@ -1118,7 +1118,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "mace_strike",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription98"));
 
@@ -1128,7 +1128,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "mage_punch",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription99"));
 
@@ -1138,7 +1138,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "scull_mace",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription100"));
 
@@ -1148,7 +1148,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "spiked_mace",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fifthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fifthSkillLevel),
 				triggeredOnHeroLevel: Constants.fifthSkillLevel,
 				skillDescription: "SkillDescription101"));
 
@@ -1158,7 +1158,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "LURCH", 
 					                    levelUpCost: Util.BaseCostForHero(80), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "GOES FOR THE ANKLES, NEVER MISSES.", 
 					                    bossLockedText: new string[] { }, 
@@ -1166,7 +1166,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                    ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 85;
+			int heroLevelForSkillCostCalculations = 85;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -1175,7 +1175,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "azimant_1_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription103"));
 
@@ -1185,7 +1185,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "azimant_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription104"));
 
@@ -1195,7 +1195,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "azimant_3",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription105"));
 
@@ -1205,7 +1205,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "azimant_5",
 				skillFactor: 0.25f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription106"));
 
@@ -1215,7 +1215,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "MELT", 
 					                    levelUpCost: Util.BaseCostForHero(85), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "TOOK A VACATION ON THE SUN, BROUGHT A SWEATER.", 
 					                    bossLockedText: new string[] { }, 
@@ -1223,7 +1223,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                    ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 90;
+			int heroLevelForSkillCostCalculations = 90;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -1232,7 +1232,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "altera_10",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription109"));
 
@@ -1242,7 +1242,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "azimant_6_2",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription110"));
 
@@ -1252,7 +1252,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "darh_1",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription111"));
 
@@ -1262,7 +1262,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "horok_5",
 				skillFactor: 0.01f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription112"));
 
@@ -1272,7 +1272,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "ZOMBO", 
 					                    levelUpCost: Util.BaseCostForHero(90), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "HIS ONE EYE CAN SEE BEYOND TIME. HANDY.", 
 					                    bossLockedText: new string[] { }, 
@@ -1280,7 +1280,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				                    ));
 		}
 		{
-			int heroLevelForSkillCostCalucations = 95;
+			int heroLevelForSkillCostCalculations = 95;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -1289,7 +1289,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "legath_1",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription115"));
 
@@ -1299,7 +1299,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "legath_2",
 				skillFactor: 0.25f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription116"));
 
@@ -1310,7 +1310,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "legath_3",
 				skillFactor: 0.5f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription117"));
 
@@ -1320,7 +1320,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "legath_5",
 				skillFactor: 0.01f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription118"));
 
@@ -1330,7 +1330,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "psionic_shock",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fifthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fifthSkillLevel),
 				triggeredOnHeroLevel: Constants.fifthSkillLevel,
 				skillDescription: "SkillDescription119"));
 
@@ -1340,7 +1340,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "BATKIZ", 
 					                    levelUpCost: Util.BaseCostForHero(95), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "THE REAL FLYING PURPLE PEOPLE EATER.", 
 					                    bossLockedText: new string[] { }, 
@@ -1350,7 +1350,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 		{
 			// Last hero, at boss level 100. Add any later hero after this block, with a larger
 			// boss level, to keep the list in order.
-			int heroLevelForSkillCostCalucations = 100;
+			int heroLevelForSkillCostCalculations = 100;
 			List<SkillDetails> skillDetails = new List<SkillDetails>();
 
 			skillDetails.Add(new SkillDetails (
@@ -1359,7 +1359,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "altera_3",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.firstSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.firstSkillLevel),
 				triggeredOnHeroLevel: Constants.firstSkillLevel,
 				skillDescription: "SkillDescription121"));
 
@@ -1369,7 +1369,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "altera_5",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.secondSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.secondSkillLevel),
 				triggeredOnHeroLevel: Constants.secondSkillLevel,
 				skillDescription: "SkillDescription122"));
 
@@ -1379,7 +1379,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "altera_7",
 				skillFactor: 1f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.thirdSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.thirdSkillLevel),
 				triggeredOnHeroLevel: Constants.thirdSkillLevel,
 				skillDescription: "SkillDescription123"));
 
@@ -1389,7 +1389,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 				skillUnLockSpriteName: "altera_9",
 				skillFactor: 0.25f,
 				skillPurchased: false,
-				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalucations, Constants.fourthSkillLevel),
+				skillCost: Util.SkillCostForHeroLevelAndSkillLevel (heroLevelForSkillCostCalculations, Constants.fourthSkillLevel),
 				triggeredOnHeroLevel: Constants.fourthSkillLevel,
 				skillDescription: "SkillDescription124"));
 
@@ -1399,7 +1399,7 @@ public class HeroDetailsInitializer : MonoBehaviour
 					                    heroName: "AIDITH", 
 					                    levelUpCost: Util.BaseCostForHero(100), 
 					                    isEmployed: false, 
-					                    isBossLocked: false, 
+					                    isUnlocked: false, 
 					                    skillDetails: skillDetails, 
 					                    landingPageText: "RESPONSIBLE FOR THE END OF TIMES, LOVES HER JOB.", 
 					                    bossLockedText: new string[] { }, 

@@ -97,8 +97,8 @@ public class HeroPanelItemController : MonoBehaviour {
 			{
 				// Once a held purchase has fired, dragging no longer cancels the hold.
 				powerLevelling = true;
-				int logicMaker = (int)actionButtonTriggerAmount;
-				for(int i=0;i<logicMaker;i++)
+				int purchaseCount = (int)actionButtonTriggerAmount;
+				for(int i=0;i<purchaseCount;i++)
 				{
 					ActionButtonEventTriggered();
 				}

@@ -50,8 +50,8 @@ public class Serializer
     {
         try
         {
-            var stringBytes = Encoding.UTF8.GetString(data);
-            var decodedBytes = Convert.FromBase64String(stringBytes);
+            var base64Text = Encoding.UTF8.GetString(data);
+            var decodedBytes = Convert.FromBase64String(base64Text);
 
             GameState ret = GameStateFromDecodedBytes(decodedBytes);
             if (ret != null)

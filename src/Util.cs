@@ -205,9 +205,9 @@ public class Util : MonoBehaviour
             && _gameState.HighestClearedLevel < level
         && UnityEngine.Random.value <= Constants.BASE_GEM_DROP_CHANCE + CurrentPowerBenefitForPowerType(PowerType.INCREASE_INFINITY_GEM_CHANCE))
         {
-            int heroNumber = (int)Mathf.Floor((float)_gameState.CurrentLevel / Constants.TOTAL_UNIQUE_LEVELS);
+            int stageNumber = (int)Mathf.Floor((float)_gameState.CurrentLevel / Constants.TOTAL_UNIQUE_LEVELS);
             float tier = 1.5f;
-            int gemsToDrop = (int)Mathf.Pow(heroNumber, tier);
+            int gemsToDrop = (int)Mathf.Pow(stageNumber, tier);
             return gemsToDrop;
         }
         return 0;
@@ -235,7 +235,7 @@ public class Util : MonoBehaviour
         }
         return cost;
     }
-    static float StepBenefit(float benefitPerLevel, float benefitStep, float beneftMinimum, int stepAtLevels, PowerDetails powerDetails)
+    static float StepBenefit(float benefitPerLevel, float benefitStep, float benefitMinimum, int stepAtLevels, PowerDetails powerDetails)
     {
         float benefit = 0;
         int loop = powerDetails.PowerLevel;
@@ -247,7 +247,7 @@ public class Util : MonoBehaviour
             if (counter == stepAtLevels)
             {
                 benefitPerLevel -= benefitStep;
-                benefitPerLevel = Mathf.Max(beneftMinimum, benefitPerLevel);
+                benefitPerLevel = Mathf.Max(benefitMinimum, benefitPerLevel);
                 counter = 0;
             }
             loop--;
@@ -428,8 +428,8 @@ public class Util : MonoBehaviour
 
         if (GameController.Instance.Idle)
         {
-            float idlePercentGoldIncrease = CurrentPowerBenefitForPowerType(PowerType.IDLE_DPS);
-            computedDPS *= 1 + idlePercentGoldIncrease;
+            float idlePercentDPSIncrease = CurrentPowerBenefitForPowerType(PowerType.IDLE_DPS);
+            computedDPS *= 1 + idlePercentDPSIncrease;
         }
         return computedDPS;
     }
@@ -469,8 +469,8 @@ public class Util : MonoBehaviour
             {
                 DataController.Instance.CurrentGameState.BossesClearedWithoutInfinityTokenDrop = 0;
                 float tokens = Mathf.Pow((level - firstTokenLevel) / levelsPerAdditionalToken, curve);
-                float tokenMultiplierMultiplier = CurrentPowerBenefitForPowerType(PowerType.INCREASE_INFINITY_TOKENS_DROPPED);
-                tokens *= 1 + tokenMultiplierMultiplier;
+                float tokensDroppedIncrease = CurrentPowerBenefitForPowerType(PowerType.INCREASE_INFINITY_TOKENS_DROPPED);
+                tokens *= 1 + tokensDroppedIncrease;
                 return (int)Math.Ceiling(tokens);
             }
             DataController.Instance.CurrentGameState.BossesClearedWithoutInfinityTokenDrop++;
