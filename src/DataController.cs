@@ -316,7 +316,7 @@ public class DataController : MonoBehaviour
 
 
 
-        CurrentGameState = (GameState)Serializer.Load(Constants.SAVE_GAME_FILENAME);
+        CurrentGameState = Serializer.Load(Constants.SAVE_GAME_FILENAME);
 
         if (CurrentGameState != null)
         { 
@@ -326,7 +326,7 @@ public class DataController : MonoBehaviour
         else
         {
             // SAVE GAME CORRUPTED? TRY BACKUP
-            CurrentGameState = (GameState)Serializer.Load(Constants.SAVE_GAME_BACKUP_FILENAME);
+            CurrentGameState = Serializer.Load(Constants.SAVE_GAME_BACKUP_FILENAME);
 
             if (CurrentGameState != null)
             { 
@@ -445,8 +445,7 @@ public class DataController : MonoBehaviour
     /// </summary>
     private void UpdateLoadedHeroesAndSkills(GameState saveGame)
     {
-        int i;
-        for (i = 0; i < saveGame.Heroes.Count; i++)
+        for (int i = 0; i < saveGame.Heroes.Count; i++)
         {
             HeroDetails savedHero = saveGame.Heroes[i];
             // Indexes the defaults by the saved position, so a save holding more heroes than the
@@ -530,8 +529,7 @@ public class DataController : MonoBehaviour
             saveGame.Guardians = DefaultGuardians;
         }
 
-        int i;
-        for (i = 0; i < saveGame.Guardians.Count; i++)
+        for (int i = 0; i < saveGame.Guardians.Count; i++)
         {
             GuardianDetails savedGuardian = saveGame.Guardians[i];
             // Indexes the defaults by the saved position, so a save holding more guardians than
@@ -606,8 +604,7 @@ public class DataController : MonoBehaviour
             {
                 for (int j = 0; j < monsterInList.ValidAreas.Length; j++)
                 {
-                    int monsterAreaInt = monsterInList.ValidAreas[j];
-                    if (i == monsterAreaInt)
+                    if (i == monsterInList.ValidAreas[j])
                     {
                         monstersForLevel.Add(monsterInList);
                     }

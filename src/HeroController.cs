@@ -304,10 +304,10 @@ public class HeroController : MonoBehaviour
 				CriticalTapDamageMultipler = CriticalTapDamageMultipler + skill.SkillEffectValue;
 				break;
 			case SkillType.INCREASE_HERO_PERCENT_DPS : 
-				hero.DamageMultiplier = hero.DamageMultiplier * (1f + skill.SkillEffectValue);;
+				hero.DamageMultiplier = hero.DamageMultiplier * (1f + skill.SkillEffectValue);
 				break;
 			case SkillType.INCREASE_PERCENT_GOLD_DROPPED : 
-				GoldDroppedMultiplier = GoldDroppedMultiplier * (1f + skill.SkillEffectValue);;
+				GoldDroppedMultiplier = GoldDroppedMultiplier * (1f + skill.SkillEffectValue);
 				break;
 			default	: break;
 		}

@@ -188,7 +188,7 @@ public class HeroPanelItemController : MonoBehaviour {
 		{
 			if (numberOfLevelsToBuy > 1)
 			{
-				ActionButtonLabel.text = ActionButtonLabel.text = "X" + numberOfLevelsToBuy.MegaFormat() + "\n" + levelCost.MegaFormat();
+				ActionButtonLabel.text = "X" + numberOfLevelsToBuy.MegaFormat() + "\n" + levelCost.MegaFormat();
 			}
 			else
 			{

@@ -644,8 +644,7 @@ public class MenuController : MonoBehaviour {
 	}
 	
 	private string DescriptionForPercentageInfinityTokensPurchase(double percentage) {
-		string s = Constants.PURPLE_TEXT + (percentage * 100).ToString("n0") + "% MORE TOKENS:[-] IMMEDIATELY GRANTS " +  (percentage * 100).ToString("n0") + "% OF YOUR LIFETIME INFINITY TOKENS EARNED. ADD " + Constants.PURPLE_TEXT + (DataController.Instance.CurrentGameState.TotalInfinityTokensEarned * percentage).MegaFormat() + "[-] ACTIVE TOKENS.";
-		return s;
+		return Constants.PURPLE_TEXT + (percentage * 100).ToString("n0") + "% MORE TOKENS:[-] IMMEDIATELY GRANTS " +  (percentage * 100).ToString("n0") + "% OF YOUR LIFETIME INFINITY TOKENS EARNED. ADD " + Constants.PURPLE_TEXT + (DataController.Instance.CurrentGameState.TotalInfinityTokensEarned * percentage).MegaFormat() + "[-] ACTIVE TOKENS.";
 	}
 
 	public void PowerPackUnlock(bool showDialog) {

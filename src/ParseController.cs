@@ -10,8 +10,6 @@ public class ParseController : MonoBehaviour {
 	
 	public static ParseController Instance;
 	
-	static Action kb;
-
     public void TestSave()
     {
         SaveGameToCloud();
@@ -339,8 +337,7 @@ public class ParseController : MonoBehaviour {
         //load cloud file
         try
         {
-            GameState cloudState = null;
-            cloudState = Serializer.Load(Constants.CLOUD_SAVE_GAME_FILENAME);
+            GameState cloudState = Serializer.Load(Constants.CLOUD_SAVE_GAME_FILENAME);
             if (cloudState == null)
             {
                 Debug.Log("no existing cloud save");

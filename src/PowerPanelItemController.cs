@@ -132,8 +132,7 @@ public class PowerPanelItemController: MonoBehaviour {
             PowerLevelUp();
 
             // Logged after PowerLevelUp, so "Level" reports the new level.
-            Dictionary<string, string> flurryParams;
-            flurryParams = new Dictionary<string, string> {
+            Dictionary<string, string> flurryParams = new Dictionary<string, string> {
                 { "Power", string.Empty + PowerDetails.PowerName },
                 { "Level", string.Empty + PowerDetails.PowerLevel }
             };
@@ -154,8 +153,7 @@ public class PowerPanelItemController: MonoBehaviour {
         if (PowerDetails.PowerLevel == 1) {
             if (PowerDetails.PowerType == PowerType.IDLE_DPS ||
                 PowerDetails.PowerType == PowerType.IDLE_GOLD) {
-                DateTime timeNow = DateTime.Now;
-                if ((timeNow-GameController.Instance.TimeIdleBroken).TotalSeconds> Constants.TIME_BEFORE_IDLE) {
+                if ((DateTime.Now-GameController.Instance.TimeIdleBroken).TotalSeconds> Constants.TIME_BEFORE_IDLE) {
                     GameController.Instance.EnableIdleMode(true);
                 }
             }

@@ -92,8 +92,7 @@ public class Serializer
 
     public static void Save(string filename, GameState data)
     {
-        var gameStateToSerialize = data;
-        var jsonizedGameState = JsonConvert.SerializeObject(gameStateToSerialize);
+        var jsonizedGameState = JsonConvert.SerializeObject(data);
 
         var bytesToEncode = Encoding.UTF8.GetBytes(jsonizedGameState);
         var encodedBytesAsAString = Convert.ToBase64String(bytesToEncode);
@@ -119,9 +118,7 @@ public class Serializer
             }
 
             var gameStateDecodedBytes = Convert.FromBase64String(gameStateAsString);
-            var deserializedGameState = GameStateFromDecodedBytes(gameStateDecodedBytes);
-
-            return deserializedGameState;
+            return GameStateFromDecodedBytes(gameStateDecodedBytes);
         }
         catch (Exception e)
         {
@@ -138,8 +135,7 @@ public class Serializer
 
             if (jsonizedGameState != null)
             {
-                GameState deserializedGameState = JsonConvert.DeserializeObject<GameState>(jsonizedGameState);
-                return deserializedGameState;
+                return JsonConvert.DeserializeObject<GameState>(jsonizedGameState);
             }
 
             return null;
