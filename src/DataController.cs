@@ -596,7 +596,7 @@ public class DataController : MonoBehaviour
     {
         List<LevelDetails> levels = new List<LevelDetails>();
 
-        for(int i = 1; i < 101; i++)
+        for(int i = 1; i <= Constants.TOTAL_UNIQUE_LEVELS; i++)
         {            
             List<MonsterDetails> monstersForLevel = new List<MonsterDetails>();
             // NOTE: we get the monsters here so that its easy to pass monsters into the LevelController

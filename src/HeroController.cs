@@ -137,7 +137,7 @@ public class HeroController : MonoBehaviour
 			}
 		}
 		
-		SideGrid.cellHeight = 224;
+		SideGrid.cellHeight = Constants.SIDE_GRID_HERO_CELL_SIZE;
 		SideGrid.Reposition();
 		
 		InitDamageNumbers();

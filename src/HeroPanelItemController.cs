@@ -413,7 +413,7 @@ public class HeroPanelItemController : MonoBehaviour {
 
 					// From level 200 on, every 25th level shows the DPS multiplier, e.g. next
 					// level 225 with 1,000 DPS going to 10,000 shows "(X10)".
-					if(HeroDetails.CurrentHeroLevel + 1 >= 200 && (HeroDetails.CurrentHeroLevel+1)%25 == 0)
+					if(HeroDetails.CurrentHeroLevel + 1 >= Constants.DPS_MULTIPLIER_STARTS_AT_LEVEL && (HeroDetails.CurrentHeroLevel+1)%Constants.HERO_LEVELS_PER_DPS_MULTIPLIER == 0)
 					{
 						builder.Append(" (X");
 						builder.Append(Math.Floor (theoreticalNextLevelDPS / HeroDetails.DPS));

@@ -65,7 +65,7 @@ public class MenuController : MonoBehaviour {
 	
 	private bool billerReady = false;									// if the unibill biller is ready or not
 	
-	private int currentQualityLevel = 4;								// the current quality level of settings (1 = worst, 5 best)
+	private int currentQualityLevel = Constants.DEFAULT_QUALITY_LEVEL;								// the current quality level of settings (1 = worst, 5 best)
 	private string defaultIAPLabelText;									// default string of the IAP description label
 	
 	private Vector3 cachedSidePanelPosition = Vector3.zero;             // the last recorded SidePanel position

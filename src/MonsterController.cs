@@ -525,7 +525,7 @@ public class MonsterController : MonoBehaviour
         int levelToLoadMonstersFrom = (DataController.Instance.CurrentGameState.CurrentLevel - 1) % Constants.TOTAL_UNIQUE_LEVELS;
 
         // After level 100, index 0 is replaced by index 1 whenever the levels wrap.
-        if (DataController.Instance.CurrentGameState.CurrentLevel > 100 && levelToLoadMonstersFrom == 0)
+        if (DataController.Instance.CurrentGameState.CurrentLevel > Constants.TOTAL_UNIQUE_LEVELS && levelToLoadMonstersFrom == 0)
         {
             levelToLoadMonstersFrom = levelToLoadMonstersFrom + 1;
         }

@@ -408,7 +408,7 @@ public class ParseController : MonoBehaviour {
                     }
                     else
                     {
-                        ParseUser.CurrentUser["saveGame"] = file;
+                        ParseUser.CurrentUser[Constants.PARSE_SAVE_GAME_PROPERTY_NAME] = file;
                         ParseUser.CurrentUser.SaveAsync().ContinueWith(saveUserTask =>
                         {
                             if (saveUserTask.IsCanceled)
